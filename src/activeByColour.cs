@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Sends Activate or Deactivate to targetToActivate when an object whose transferred colour equals
+/// colourLookingFor enters or leaves.
+/// </summary>
+public class activeByColour : MonoBehaviour
+{
+
+  
+    public string colourLookingFor;
+
+    public GameObject targetToActivate;
+
+    public void OnTriggerEnter(Collider col)
+    {
+        // The check reads the component's own collider property rather than the entering collider
+        // col, so the match depends on this object's colour.
+        if (collider.GetComponent<canTransferColour>())
+		{
+			if (collider.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
+				targetToActivate.SendMessage("Activate");
+		}
+    }
+
+    /// <summary>
+    /// Re-sends Activate every physics step while a match stays inside, so a receiver deactivated
+    /// elsewhere is switched back on.
+    /// </summary>
+    public void OnTriggerStay(Collider col)
+    {
+        if (collider.GetComponent<canTransferColour>())
+		{
+			if (collider.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
+				targetToActivate.SendMessage("Activate");
+		}
+    }
+
+    public void OnTriggerExit(Collider col)
+    {
+        if (collider.GetComponent<canTransferColour>())
+		{
+			if (collider.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
+				targetToActivate.SendMessage("Deactivate");
+		}
+    }
+}

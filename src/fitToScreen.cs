@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour yet; Start is empty.
+/// </summary>
+public class fitToScreen : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+}

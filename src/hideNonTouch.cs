@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class hideNonTouch : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

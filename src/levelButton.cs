@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Loads the named scene when the button is triggered.
+/// </summary>
+public class levelButton : touchButton {
+	public string levelToLoad = string.Empty;
+	public override void Trigger () {
+		Application.LoadLevel(levelToLoad);
+	}
+}

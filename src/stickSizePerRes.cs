@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class stickSizePerRes : MonoBehaviour {
+
+	GUITexture myTexture;
+	public Transform stickPos;
+	
+	float largeSize = 1000;
+	float medSize = 300;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		checkPerDevice();
+	}
+	
+	void checkPerDevice()
+	{
+		myTexture = GetComponent<GUITexture>();
+		// Centres the inset on the anchor by offsetting half the size each way; 1000 gives (-500,
+		// -500, 1000, 1000).
+		Rect inset = new Rect(-(largeSize / 2), -(largeSize / 2), largeSize, largeSize);
+		myTexture.pixelInset = inset;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
