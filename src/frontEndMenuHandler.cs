@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using OuyaSDK;
+using static OuyaSDK;
 
 [System.Serializable]
 public class frontEndMenuHandler : MonoBehaviour,IPauseListener,IResumeListener{

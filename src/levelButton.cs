@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Loads the named scene when the button is triggered.
 /// </summary>
-public class levelButton : touchButton {
+public class levelButton : touchText {
 	public string levelToLoad = string.Empty;
 	public override void Trigger () {
 		Application.LoadLevel(levelToLoad);

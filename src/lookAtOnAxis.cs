@@ -74,7 +74,7 @@ public class lookAtOnAxis : MonoBehaviour {
 	void checkTriggerBox(){
 		if(triggerBoxObject){
 			// The trigger box needs activeOnTagEnterTrigger, or this check fails.
-			if(triggerBoxScript.active){
+			if(triggerBoxScript.isActive){
 				withinRange = true;
 			}else{
 				withinRange = false;

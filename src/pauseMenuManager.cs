@@ -1,5 +1,5 @@
 using UnityEngine;
-using OuyaSDK;
+using static OuyaSDK;
 
 /// <summary>
 /// Pause menu driven by keyboard when isPC is set; freezes time and moves a highlight between
