@@ -316,7 +316,7 @@ public class CL_FPSController : MonoBehaviour
 			setInvertAxis();
 		}		if(PlayerPrefs.GetInt("invertYP2")==5&&player2)
 		{
-			setInvertAxis();
+			setInvertAxisP2();
 		}
 
 		if(PlayerPrefs.GetInt("controllerMode")==1)

@@ -265,7 +265,7 @@ public class CL_Introscene : MonoBehaviour
 					}
 					if(linesOfText[currentText-1].GetComponent<CL_CutsceneLine>().mySprite)
 					{
-						iTween.FadeTo(currentLineObject.GetComponent<CL_CutsceneLine>().mySprite,0f,1f);
+						iTween.FadeTo(linesOfText[currentText-1].GetComponent<CL_CutsceneLine>().mySprite,0f,1f);
 					}
 					// The 1.5 s delay lets the 1 s fade-out finish before the next line fades in.
 					Invoke("showNextLine",1.5f);

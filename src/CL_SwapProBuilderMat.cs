@@ -25,17 +25,19 @@ public class CL_SwapProBuilderMat : MonoBehaviour {
 		isActive = true;
 	}
 
-	public void lockInActive(){
+	public void lockInactive(){
 		setAllinactive();
 		isActive = false;
 	}
 
 	public void setAllActive()
 	{
+		renderer.material = newMat;
 		}
 		
 		public void setAllinactive()
 		{
+		renderer.material = origMat;
 	}
 	
 

@@ -28,33 +28,32 @@ public class Cl_ChatManager : MonoBehaviour {
 	{
 		updateLineText(lines[currentLine]);
 		displayChatBox();
-		hideOnCoolDown();
+		hideOnCoolDown(currentLine);
 		currentLine++;
 	}
 
 	public void forceLine(int line){
 		updateLineText(lines[line]);
 		displayChatBox();
-		hideOnCoolDown();
+		hideOnCoolDown(line);
 	}
 
-	void hideOnCoolDown(){
-		StartCoroutine("hideChatBoxCooldown",lines[currentLine]);
+	void hideOnCoolDown(int line){
+		StartCoroutine("hideChatBoxCooldown",line);
 	}
 
 	void updateLineText(string a){
 		displayText.text = a;
+		displayText.updateWrappedString();
 
 	}
 
 
 
-	IEnumerator hideChatBoxCooldown(string a){
-		// This is read before the first yield, so it is the length of the line at currentLine when
-		// hideOnCoolDown ran.
-		float currentLineLength = onScreenLength[currentLine];
-		yield return new WaitForSeconds(currentLineLength);
-		if(lines[currentLine] == a)
+	IEnumerator hideChatBoxCooldown(int line){
+		// Hides the shown line after its own length, unless another line has replaced it meanwhile.
+		yield return new WaitForSeconds(onScreenLength[line]);
+		if(displayText.text == lines[line])
 		{
 		hideChatBoxCooldown();
 		}

@@ -35,9 +35,8 @@ OuyaSDK.IResumeListener
 		// Use this for initialization
 		void Start () 
 		{
-			
-			
-			
+			OuyaSDK.registerPauseListener(this);
+			OuyaSDK.registerResumeListener(this);
 		}
 
 		//since I didn't make my own lib when making this menu.
@@ -251,7 +250,8 @@ OuyaSDK.IResumeListener
 
 		void OnDestroy()
 		{
-
+			OuyaSDK.unregisterPauseListener(this);
+			OuyaSDK.unregisterResumeListener(this);
 		}
 		
 }

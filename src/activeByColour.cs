@@ -14,11 +14,9 @@ public class activeByColour : MonoBehaviour
 
     public void OnTriggerEnter(Collider col)
     {
-        // The check reads the component's own collider property rather than the entering collider
-        // col, so the match depends on this object's colour.
-        if (collider.GetComponent<canTransferColour>())
+        if (col.GetComponent<canTransferColour>())
 		{
-			if (collider.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
+			if (col.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
 				targetToActivate.SendMessage("Activate");
 		}
     }
@@ -29,18 +27,18 @@ public class activeByColour : MonoBehaviour
     /// </summary>
     public void OnTriggerStay(Collider col)
     {
-        if (collider.GetComponent<canTransferColour>())
+        if (col.GetComponent<canTransferColour>())
 		{
-			if (collider.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
+			if (col.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
 				targetToActivate.SendMessage("Activate");
 		}
     }
 
     public void OnTriggerExit(Collider col)
     {
-        if (collider.GetComponent<canTransferColour>())
+        if (col.GetComponent<canTransferColour>())
 		{
-			if (collider.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
+			if (col.GetComponent<canTransferColour>().colourToTransfer == colourLookingFor)
 				targetToActivate.SendMessage("Deactivate");
 		}
     }

@@ -510,7 +510,9 @@ public class dragObjectCL : MonoBehaviour {
 	}
 
 public void setDisplayText(string a){
-		
+		if(displayText){
+			displayText.text=a;
+		}
 	}
 
 public void decidePressed(){

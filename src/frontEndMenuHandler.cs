@@ -36,6 +36,8 @@ public class frontEndMenuHandler : MonoBehaviour,IPauseListener,IResumeListener{
 	void Start () {
 		// Restores normal time in case an earlier scene left the game paused at zero.
 		Time.timeScale = 1;
+		registerPauseListener(this);
+		registerResumeListener(this);
 	}
 	
 	public void hideUnlockFullGameButton(){
@@ -129,6 +131,7 @@ public class frontEndMenuHandler : MonoBehaviour,IPauseListener,IResumeListener{
 	
 	void OnDestroy()
 	{
-		
+		unregisterPauseListener(this);
+		unregisterResumeListener(this);
 	}
 }

@@ -14,6 +14,7 @@ public class ifPlatformMove : MonoBehaviour {
 	
 
 	void Start () {
+	decidePlatform();
 	decidePosition();
 	}
 	

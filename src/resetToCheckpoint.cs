@@ -44,10 +44,10 @@ public class resetToCheckpoint : MonoBehaviour {
 			
 			gameManager = GameObject.FindGameObjectWithTag("gameManager").GetComponent<m_gameManager>();
 		}
-		// Needs a camera tagged MainCamera; both drag fields come from that one camera.
+		// Needs a camera tagged MainCamera; player two's drag comes from mainCam2 when there is one.
 		mainCam =  Camera.main.gameObject;
 		dragObjectCL = mainCam.GetComponent<dragObjectCL>();
-		dragObjectCL2 = mainCam.GetComponent<dragObjectCL>();
+		dragObjectCL2 = (mainCam2 ? mainCam2 : mainCam).GetComponent<dragObjectCL>();
 	}
 	
 	//any object that touches the trigger object respawns at current chekcpoint
@@ -79,8 +79,8 @@ public class resetToCheckpoint : MonoBehaviour {
 	
 	//same as respawn but for player 2
 	public void respawnP2OnLatestCheckpoint ( ) {
-		// Uses the same camera lookup as player one, but respawns Player2 with checkPointManager2
-		// and mainCam2.
+		// Drops player two's held object, then respawns Player2 with checkPointManager2 and
+		// mainCam2.
 		dragObjectCL2.dropIfHolding();
 		if(checkPointManager2) {
 			

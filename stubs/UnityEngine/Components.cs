@@ -46,6 +46,9 @@ namespace UnityEngine
 		}
 
 		public Material[] materials { get { return new[] { material }; } }
+
+		/// <summary>A copy made by Instantiate shares the material until it asks for its own.</summary>
+		internal void ShareMaterial() { instanced = false; }
 	}
 
 	public class MeshRenderer : Renderer { }

@@ -475,7 +475,7 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(source, null, map);
-			foreach (var pair in map) if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map);
+			foreach (var pair in map) if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
 			if (position.HasValue) copy.transform.position = position.Value;
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			if (copy.activeInHierarchy) Lifecycle.ActiveChanged(copy, true);
@@ -517,6 +517,7 @@ namespace UnityEngine
 					f.SetValue(to, v);
 				}
 			}
+			if (to is Renderer r) r.ShareMaterial();
 		}
 	}
 }

@@ -22,6 +22,7 @@ public class iTween : MonoBehaviour
 	string onComplete;
 	GameObject onCompleteTarget;
 	object onCompleteParams;
+	Hashtable args;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -123,9 +124,12 @@ public class iTween : MonoBehaviour
 	static void Launch(GameObject target, Kind kind, Vector3 from, Vector3 to, Hashtable args, Vector3[] path)
 	{
 		foreach (iTween old in target.GetComponents<iTween>())
+			if (old.kind == kind && old.enabled && old.to.Equals(to) && Same(old.args, args)) return;
+		foreach (iTween old in target.GetComponents<iTween>())
 			if (old.kind == kind) { old.enabled = false; Destroy(old); }
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
+		tween.args = args;
 		tween.from = from;
 		tween.to = to;
 		tween.path = path;
@@ -139,6 +143,14 @@ public class iTween : MonoBehaviour
 		tween.onComplete = args["oncomplete"] as string;
 		tween.onCompleteTarget = args["oncompletetarget"] as GameObject ?? target;
 		tween.onCompleteParams = args["oncompleteparams"];
+	}
+
+	/// <summary>The plug-in's conflict check: a call identical to a running tween leaves that tween going (Update usage).</summary>
+	static bool Same(Hashtable a, Hashtable b)
+	{
+		if (a == null || a.Count != b.Count) return false;
+		foreach (DictionaryEntry e in b) if (!a.ContainsKey(e.Key) || !Equals(a[e.Key], e.Value)) return false;
+		return true;
 	}
 
 	static float PathLength(Vector3 start, Vector3[] path)
