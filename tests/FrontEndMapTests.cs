@@ -174,13 +174,11 @@ public class FrontEndMapTests : GameTest
 		if (b && b.activeInHierarchy) b.SendMessage("OnClick");
 	}
 
-	static void Near(Vector3 expected, Vector3 actual) { Assert.True(expected == actual, expected + " != " + actual); }
 
 	static string Texts(params UILabel[] labels) { return string.Join(" ", labels.Select(l => l.text)); }
 
 	static string Prefs(params string[] keys) { return string.Join(" ", keys.Select(k => PlayerPrefs.GetInt(k))); }
 
-	static void NoErrors() { Assert.DoesNotContain(Host.log, l => l.StartsWith("Exception") || l.StartsWith("Error")); }
 
 	[Fact]
 	public void F1_MapNavigation()

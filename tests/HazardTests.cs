@@ -3,21 +3,6 @@ using Xunit;
 
 public class HazardTests : GameTest
 {
-	/// <summary>A co-op second player as its scene holds it, starting blue.</summary>
-	static CL_FPSController Player2(Vector3 at)
-	{
-		GameObject p = Scene.Obj("Player2", "Player2", at: at);
-		p.AddComponent<CharacterController>();
-		p.AddComponent<CharacterMotor>();
-		CL_FPSController c = p.AddComponent<CL_FPSController>();
-		c.player1 = false;
-		c.player2 = c.startBlue = true;
-		c.inverterLight = Scene.Obj<Light>("InverterLight2", parent: p.transform);
-		Scene.Obj<vp_FPSCamera_polarity>("Main Camera", parent: p.transform);
-		Scene.Obj<UISprite>("PolarityHUD2", "playerPolarityHUD2");
-		return c;
-	}
-
 	/// <summary>A solid box, falling under gravity when it has a Rigidbody.</summary>
 	static GameObject Cube(string name, string tag, Vector3 at, bool body = true)
 	{
@@ -44,7 +29,7 @@ public class HazardTests : GameTest
 		Scene.LevelScene level = Scene.Level();
 		Transform p1 = level.player.transform;
 		p1.position = new Vector3(0f, 5f, 0f);
-		Transform p2 = Player2(new Vector3(3f, 5f, 0f)).transform;
+		Transform p2 = Player2(new Vector3(3f, 5f, 0f), true).transform;
 		GameObject red = Cube("RedCube", "pickUp", new Vector3(-3f, 5f, 0f));
 		red.AddComponent<canTransferColour>().colourToTransfer = "red";
 		GameObject blue = Cube("BlueCube", "pickUp", new Vector3(-6f, 5f, 0f));
@@ -78,7 +63,7 @@ public class HazardTests : GameTest
 	public void H1_BlueForcedAndColourlessBarriers()
 	{
 		Scene.LevelScene level = Scene.Level();
-		Transform p1 = level.player.transform, p2 = Player2(new Vector3(3f, 8f, 0f)).transform;
+		Transform p1 = level.player.transform, p2 = Player2(new Vector3(3f, 8f, 0f), true).transform;
 		p1.position = new Vector3(0f, 8f, 0f);
 		colourBarrier blue = Slab("BlueBarrier", 6f).AddComponent<colourBarrier>();
 		blue.isBlue = blue.forceActive = true;
@@ -135,7 +120,7 @@ public class HazardTests : GameTest
 	{
 		Scene.LevelScene level = Scene.Level();
 		OnDie(level.player.gameObject, "P1Die");
-		OnDie(Player2(new Vector3(3f, 1f, 0f)).gameObject, "P2Die");
+		OnDie(Player2(new Vector3(3f, 1f, 0f), true).gameObject, "P2Die");
 		Trig(6f, false);
 		Trig(9f, true);
 		CL_LaserParent group = Scene.Obj<CL_LaserParent>("RedLasers", at: new Vector3(0f, 1f, -5f));
@@ -176,7 +161,7 @@ public class HazardTests : GameTest
 	{
 		Scene.LevelScene level = Scene.Level();
 		OnDie(level.player.gameObject, "P1Die");
-		OnDie(Player2(new Vector3(3f, 1f, 0f)).gameObject, "P2Die");
+		OnDie(Player2(new Vector3(3f, 1f, 0f), true).gameObject, "P2Die");
 		CL_LaserParent group = Scene.Obj<CL_LaserParent>("GreenLasers", at: new Vector3(0f, 1f, -5f));
 		CL_LaserRay forced = Laser(group.transform, 0f, true);
 		forced.isGreen = forced.forceActive = true;

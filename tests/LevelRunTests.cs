@@ -395,24 +395,6 @@ public class LevelRunTests : GameTest
 		return button.gameObject;
 	}
 
-	/// <summary>Player 2 as a co-op scene holds it: pad 2 controls and its own camera (tag mainCam2) with dragObjectCL.</summary>
-	static CL_FPSController Player2(Vector3 at)
-	{
-		GameObject p = Scene.Obj("Player2", "Player2", at: at);
-		p.AddComponent<CharacterController>();
-		p.AddComponent<CharacterMotor>();
-		CL_FPSController c = p.AddComponent<CL_FPSController>();
-		c.player1 = false;
-		c.player2 = c.player2Controller = true;
-		c.inverterLight = Scene.Obj<Light>("InverterLight2", parent: p.transform);
-		GameObject cam = Scene.Obj("Main Camera", "mainCam2", p.transform, at + new Vector3(0f, 0.6f, 0f));
-		cam.AddComponent<Camera>();
-		cam.AddComponent<vp_FPSCamera_polarity>();
-		c.dragObject_CL = cam.AddComponent<dragObjectCL>();
-		Scene.Obj<UISprite>("PolarityHUD2", "playerPolarityHUD2");
-		return c;
-	}
-
 	static GameObject CheckPoint(Vector3 at, bool coop)
 	{
 		checkPoint cp = Scene.Obj<checkPoint>("CheckPoint", at: at);

@@ -3,12 +3,6 @@ using Xunit;
 
 public class MoverTests : GameTest
 {
-	static Vector3 V(float x, float y, float z) { return new Vector3(x, y, z); }
-
-	static void Near(Vector3 want, Vector3 got, float tolerance = 0.05f)
-	{
-		Assert.True(Vector3.Distance(want, got) < tolerance, want + " != " + got);
-	}
 
 	static float A(Component c) { return c.renderer.material.color.a; }
 

@@ -4,12 +4,6 @@ using Xunit;
 
 public class PuzzleMachineTests : GameTest
 {
-	static Vector3 V(float x, float y, float z) { return new Vector3(x, y, z); }
-
-	static void Near(Vector3 want, Vector3 got, float tolerance = 0.05f)
-	{
-		Assert.True(Vector3.Distance(want, got) < tolerance, want + " != " + got);
-	}
 
 	static GameObject Zone(string name, Vector3 at, Vector3 size, bool trigger = true, string tag = "Untagged")
 	{
@@ -45,7 +39,6 @@ public class PuzzleMachineTests : GameTest
 
 	static float Wrap(float angle) { angle %= 360f; return angle > 180f ? angle - 360f : angle; }
 
-	static void NoErrors() { Assert.Equal("", string.Join("\n", Host.log.Where(l => !l.StartsWith("Log")))); }
 
 	[Fact]
 	public void Z10_RoomDoorPuzzle()

@@ -37,7 +37,6 @@ public class PuzzleSwitchTests : GameTest
 
 	static void Use(params Component[] used) { foreach (Component c in used) c.SendMessage("activate"); }
 
-	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
 
 	static void Move(GameObject go, Vector3 to) { go.transform.position = to; Host.Frame(); }
 
