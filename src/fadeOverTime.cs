@@ -29,8 +29,7 @@ public class fadeOverTime : MonoBehaviour {
 	
 	public IEnumerator fadeOut(){
 		if(loop){
-			// Each pass restarts the fade, and resetAlpha also starts another fadeOut coroutine,
-			// so loops stack up over time.
+			// Each pass sets the alpha back to half and fades it out again.
 			while(true){
 				resetAlpha();
 				iTween.FadeTo(gameObject, 0f, timeToFadeOut);
@@ -49,6 +48,7 @@ public class fadeOverTime : MonoBehaviour {
 			gameObject.renderer.material.color.b,
 			0.5f
 		);
+		if(!loop)
 		StartCoroutine("fadeOut");
 	}
 	

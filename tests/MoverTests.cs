@@ -291,6 +291,13 @@ public class MoverTests : GameTest
 		Assert.Equal(0f, A(sign));
 		Assert.Equal(0f, A(cover.transform));
 		Assert.Equal(0f, A(title));
+
+		fadeOverTime steam = Rend("Steam").AddComponent<fadeOverTime>();
+		steam.autoFadeIn = false;
+		steam.autoFadeOut = steam.loop = true;
+		float highest = 0f;
+		for (int i = 0; i < 150; i++) { Host.Frame(); if (i > 70) highest = Mathf.Max(highest, A(steam)); }
+		Assert.Equal(0.5f, highest);
 	}
 
 	[Fact]
