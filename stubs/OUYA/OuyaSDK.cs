@@ -143,8 +143,6 @@ public static class OuyaHost
 
 	public static void Pause() { foreach (var l in OuyaSDK.listenersOf<OuyaSDK.IPauseListener>()) l.OuyaOnPause(); }
 	public static void Resume() { foreach (var l in OuyaSDK.listenersOf<OuyaSDK.IResumeListener>()) l.OuyaOnResume(); }
-	public static void MenuButtonUp() { foreach (var l in OuyaSDK.listenersOf<OuyaSDK.IMenuButtonUpListener>()) l.OuyaMenuButtonUp(); }
-	public static void MenuAppearing() { foreach (var l in OuyaSDK.listenersOf<OuyaSDK.IMenuAppearingListener>()) l.OuyaMenuAppearing(); }
 
 	/// <summary>A test's own call: the store reports a purchase of the product as successful.</summary>
 	public static void DeliverPurchaseSuccess(string identifier)

@@ -12,7 +12,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour owner, string method, float due, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(float due, Action action)> scheduled = new List<(float, Action)>();
 		static readonly Dictionary<string, (int index, Action build)> levels = new Dictionary<string, (int, Action)>();
 		static (int index, string name)? levelToLoad;
@@ -30,9 +30,7 @@ namespace UnityEngine
 			inFrame = true;
 			frameCount++;
 			Time.deltaTime = deltaTime * Time.timeScale;
-			Time.fixedDeltaTime = Time.deltaTime;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += deltaTime;
 			foreach (MonoBehaviour mb in Running(false)) if (!mb.started && mb.enabled) { mb.started = true; Messages.Call(mb, "Start", null, out _); }
 			Each("FixedUpdate");
 			Physics.Step(Time.deltaTime);
@@ -72,19 +70,14 @@ namespace UnityEngine
 
 		// ---- Invoke, coroutines, destruction ----
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time)
 		{
-			invokes.Add((owner, method, Time.time + time, repeat));
+			invokes.Add((owner, method, Time.time + time));
 		}
 
-		internal static void CancelInvokes(MonoBehaviour owner, string method)
+		internal static void CancelInvokes(MonoBehaviour owner)
 		{
-			invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Any(i => i.owner == (object)owner && i.method == method);
+			invokes.RemoveAll(i => i.owner == (object)owner);
 		}
 
 		internal static void Schedule(float due, Action action) { scheduled.Add((due, action)); }
@@ -95,7 +88,6 @@ namespace UnityEngine
 			{
 				if (!invokes.Remove(i)) continue;
 				if (!i.owner) continue;
-				if (i.repeat >= 0f) invokes.Add((i.owner, i.method, i.due + Math.Max(i.repeat, 1e-4f), i.repeat));
 				if (!Messages.Call(i.owner, i.method, null, out _))
 					Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 			}
@@ -150,7 +142,7 @@ namespace UnityEngine
 				if (mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnDisable", null, out _);
 				if (mb.awoken) Messages.Call(mb, "OnDestroy", null, out _);
 				mb.StopAllCoroutines();
-				CancelInvokes(mb, null);
+				CancelInvokes(mb);
 			}
 			c.destroyed = true;
 			c.gameObject.components.Remove(c);
@@ -235,7 +227,7 @@ namespace UnityEngine
 			inFrame = false;
 			frameCount = 0;
 			log.Clear();
-			Time.time = 0f; Time.deltaTime = 0f; Time.timeScale = 1f; Time.realtimeSinceStartup = 0f;
+			Time.time = 0f; Time.deltaTime = 0f; Time.timeScale = 1f;
 			Input.Clear();
 			PlayerPrefs.store.Clear();
 			Application.loadedLevel = -1; Application.loadedLevelName = ""; Application.isQuitting = false;

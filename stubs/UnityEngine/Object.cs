@@ -169,13 +169,6 @@ namespace UnityEngine
 			Messages.Send(transform.SelfAndDescendants().ToList(), methodName, parameter, options);
 		}
 
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			List<GameObject> chain = new List<GameObject>();
-			for (Transform t = transform; t != null; t = t.parent) chain.Add(t.gameObject);
-			Messages.Send(chain, methodName, null, options);
-		}
-
 		public static GameObject Find(string name)
 		{
 			return Host.LiveObjects().FirstOrDefault(go => go.activeInHierarchy && go.name == name);
@@ -261,19 +254,15 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly string methodName;
-		internal readonly IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal float resumeAt;
 		internal int resumeFrame;
 		internal Coroutine waitingFor;
 		internal bool done;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.routine = routine;
-			this.methodName = methodName;
 			stack.Push(routine);
 		}
 
@@ -312,17 +301,17 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
+		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
 
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
+		public void CancelInvoke() { Host.CancelInvokes(this); }
 
-		public void CancelInvoke() { Host.CancelInvokes(this, null); }
-
-		public void CancelInvoke(string methodName) { Host.CancelInvokes(this, methodName); }
-
-		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-
-		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			Coroutine c = new Coroutine(this, routine);
+			Host.coroutines.Add(c);
+			c.Step();
+			return c;
+		}
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
@@ -331,21 +320,7 @@ namespace UnityEngine
 			MethodInfo m = Messages.Find(GetType(), methodName, value != null);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
-			return StartCoroutine((IEnumerator)m.Invoke(this, args), methodName);
-		}
-
-		internal Coroutine StartCoroutine(IEnumerator routine, string methodName)
-		{
-			Coroutine c = new Coroutine(this, routine, methodName);
-			Host.coroutines.Add(c);
-			c.Step();
-			return c;
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in Host.coroutines)
-				if (c.owner == (object)this && c.methodName == methodName) c.done = true;
+			return StartCoroutine((IEnumerator)m.Invoke(this, args));
 		}
 
 		public void StopAllCoroutines()
@@ -410,7 +385,7 @@ namespace UnityEngine
 			try
 			{
 				result = m.Invoke(mb, args);
-				if (result is IEnumerator routine) mb.StartCoroutine(routine, name);
+				if (result is IEnumerator routine) mb.StartCoroutine(routine);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return true;

@@ -17,7 +17,6 @@ namespace UnityEngine
 
 		public Vector3 origin { get; set; }
 		public Vector3 direction { get; set; }
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public struct RaycastHit
@@ -33,7 +32,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 relativeVelocity { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
@@ -115,8 +113,6 @@ namespace UnityEngine
 			if (Time.deltaTime > 0f) velocity = (transform.position - before) / Time.deltaTime;
 			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
-
-		public bool SimpleMove(Vector3 speed) { Move((speed + Physics.gravity) * Time.deltaTime); return isGrounded; }
 	}
 
 	public class Rigidbody : Component
@@ -304,10 +300,8 @@ namespace UnityEngine
 			}
 			else
 			{
-				Vector3 va = p.a.attachedRigidbody ? p.a.attachedRigidbody.velocity : Vector3.zero;
-				Vector3 vb = p.b.attachedRigidbody ? p.b.attachedRigidbody.velocity : Vector3.zero;
-				Deliver(p.a, "OnCollision" + phase, new Collision { collider = p.b, relativeVelocity = vb - va });
-				Deliver(p.b, "OnCollision" + phase, new Collision { collider = p.a, relativeVelocity = va - vb });
+				Deliver(p.a, "OnCollision" + phase, new Collision { collider = p.b });
+				Deliver(p.b, "OnCollision" + phase, new Collision { collider = p.a });
 			}
 		}
 

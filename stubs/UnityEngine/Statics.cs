@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float fixedDeltaTime { get; internal set; } = 0.02f;
-		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get { return Host.frameCount; } }
 		public static float timeScale { get; set; } = 1f;
 	}
@@ -34,7 +32,6 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) { return buttons.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return buttonsDown.Contains(buttonName); }
 		public static bool GetButtonUp(string buttonName) { return buttonsUp.Contains(buttonName); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
 		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 		public static string[] GetJoystickNames() { return (string[])joystickNames.Clone(); }
@@ -66,8 +63,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue) { return store.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static void SetString(string key, string value) { store[key] = value; }
 		public static string GetString(string key) { return store.TryGetValue(key, out object v) && v is string s ? s : ""; }
-		public static bool HasKey(string key) { return store.ContainsKey(key); }
-		public static void DeleteAll() { store.Clear(); }
 		public static void Save() { }
 	}
 
@@ -101,7 +96,6 @@ namespace UnityEngine
 		public static bool isDebugBuild { get { return false; } }
 
 		public static void Log(object message) { Host.Write("Log", message); }
-		public static void LogWarning(object message) { Host.Write("Warning", message); }
 		public static void LogError(object message) { Host.Write("Error", message); }
 		public static void LogException(Exception exception) { Host.Write("Exception", exception); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
