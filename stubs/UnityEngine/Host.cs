@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
-		static readonly List<(float due, Action action)> scheduled = new List<(float, Action)>();
 		static readonly Dictionary<string, (int index, Action build)> levels = new Dictionary<string, (int, Action)>();
 		static (int index, string name)? levelToLoad;
 		static bool inFrame;
@@ -80,8 +79,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner == (object)owner);
 		}
 
-		internal static void Schedule(float due, Action action) { scheduled.Add((due, action)); }
-
 		static void RunInvokes()
 		{
 			foreach (var i in invokes.Where(i => i.due <= Time.time + 1e-5f).OrderBy(i => i.due).ToList())
@@ -90,11 +87,6 @@ namespace UnityEngine
 				if (!i.owner) continue;
 				if (!Messages.Call(i.owner, i.method, null, out _))
 					Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
-			}
-			foreach (var s in scheduled.Where(s => s.due <= Time.time + 1e-5f).ToList())
-			{
-				scheduled.Remove(s);
-				s.action();
 			}
 		}
 
@@ -221,7 +213,6 @@ namespace UnityEngine
 			pendingDestroy.Clear();
 			coroutines.Clear();
 			invokes.Clear();
-			scheduled.Clear();
 			levels.Clear();
 			levelToLoad = null;
 			inFrame = false;

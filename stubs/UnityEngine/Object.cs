@@ -37,13 +37,9 @@ namespace UnityEngine
 
 		public override string ToString() { return name; }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
-			if (IsNull(obj)) return;
-			if (t > 0f) { Host.Schedule(Time.time + t, () => Destroy(obj)); return; }
-			if (obj.pendingDestroy) return;
+			if (IsNull(obj) || obj.pendingDestroy) return;
 			obj.pendingDestroy = true;
 			Host.pendingDestroy.Add(obj);
 		}
@@ -55,8 +51,6 @@ namespace UnityEngine
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go) go.transform.root.gameObject.keepOnLoad = true;
 		}
-
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -445,14 +439,14 @@ namespace UnityEngine
 	/// <summary>Instantiate: a copy of the object with copies of its components' fields, children included.</summary>
 	internal static class Cloner
 	{
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(source, null, map);
 			foreach (var pair in map) if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-			if (position.HasValue) copy.transform.position = position.Value;
-			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			if (copy.activeInHierarchy) Lifecycle.ActiveChanged(copy, true);
 			return original is GameObject ? copy : map[original];
 		}
