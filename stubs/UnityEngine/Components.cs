@@ -130,7 +130,6 @@ namespace UnityEngine
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public bool isPlaying { get; private set; }
-		public string playing { get; private set; }
 
 		public AnimationState this[string name]
 		{
@@ -141,7 +140,7 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Play(string animation) { playing = animation; isPlaying = true; return true; }
+		public bool Play(string animation) { isPlaying = true; return true; }
 		public void Stop() { isPlaying = false; }
 	}
 }

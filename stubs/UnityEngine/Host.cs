@@ -30,7 +30,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour mb in Running(false)) if (!mb.started && mb.enabled) { mb.started = true; Messages.Call(mb, "Start", null, out _); }
+			foreach (MonoBehaviour mb in Running(false)) if (!mb.started) { mb.started = true; Messages.Call(mb, "Start", null, out _); }
 			Each("FixedUpdate");
 			Physics.Step(Time.deltaTime);
 			Each("Update");

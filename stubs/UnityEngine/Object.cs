@@ -66,8 +66,6 @@ namespace UnityEngine
 		bool activeSelfFlag = true;
 		Transform ownTransform;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, Host.creatingPrefab) { }
 
 		internal GameObject(string name, bool prefab)
