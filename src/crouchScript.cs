@@ -54,7 +54,7 @@ public class crouchScript : MonoBehaviour {
 				moveHash.Add("time",unCrouchSpeed);
 				moveHash.Add("easetype","linear");
 
-				iTween.MoveUpdate(gameObject,moveHash);
+				iTween.MoveTo(gameObject,moveHash);
 
 				// The 0.1 second restore is much shorter than the 0.5 second crouch, so standing
 				// up snaps back quickly.

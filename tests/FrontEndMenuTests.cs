@@ -6,13 +6,6 @@ using Xunit;
 
 public class FrontEndMenuTests : GameTest
 {
-	/// <summary>Stands for the NGUI widget that shows a hover: records each OnHover it gets, "+" or "-".</summary>
-	class HoverLog : MonoBehaviour
-	{
-		public string seen = "";
-		void OnHover(bool isOver) { seen += isOver ? "+" : "-"; }
-	}
-
 	[Fact]
 	public void F8_MenuHighlightMovesAndPresses()
 	{
@@ -135,27 +128,25 @@ public class FrontEndMenuTests : GameTest
 		AudioSource music = cam.gameObject.AddComponent<AudioSource>();
 		music.Play();
 		MenuHandler menu = Scene.Obj<MenuHandler>("MenuHandler");
-		menu.MainMenuItems = Items(6, out HoverLog[] hover);
+		menu.MainMenuItems = Items(6, out UIButton[] hover);
 		frontEndMenuHandler front = Scene.Obj<frontEndMenuHandler>("FrontEndMenu");
-		front.MainMenuItems = Items(5, out HoverLog[] frontHover);
+		front.MainMenuItems = Items(5, out UIButton[] frontHover);
 		Time.timeScale = 0f;
 		Host.Frame();
 		Assert.Equal(1f, Time.timeScale);
 
 		menu.setResume();
 		Press(KeyCode.JoystickButton9);
-		Assert.Equal("+", hover[0].seen);
+		Assert.True(hover[0].isHovered);
 		menu.OnClickExit();
 		Press(KeyCode.JoystickButton9);
-		Assert.Equal("+", hover[4].seen);
-		Assert.Equal("-", hover[5].seen);
+		Assert.True(hover[4].isHovered && !hover[5].isHovered);
 
 		front.hideUnlockFullGameButton();
 		front.OnClickExit();
 		Host.Frame();
 		Assert.Equal(4, front.MainMenuItems.Count);
-		Assert.Equal("+", frontHover[2].seen);
-		Assert.Equal("-", frontHover[1].seen);
+		Assert.True(frontHover[2].isHovered && !frontHover[1].isHovered);
 
 		OuyaHost.Pause();
 		Assert.False(music.isPlaying);
@@ -168,6 +159,7 @@ public class FrontEndMenuTests : GameTest
 		Host.Frame();
 		OuyaHost.Pause();
 		Assert.Equal(0f, Time.timeScale);
+		NoErrors();
 	}
 
 	[Fact]
@@ -250,6 +242,9 @@ public class FrontEndMenuTests : GameTest
 			UIButtonMessage button = Scene.Obj<UIButtonMessage>("NewGame");
 			button.target = Scene.Obj<CL_frontEndManager>("FrontEndManager").gameObject;
 			button.functionName = "startNewGame";
+			CL_GUIButton load = Scene.Obj<CL_GUIButton>("LoadButton");
+			load.target = button.target;
+			load.messageToSendToTarget = "loadLevel";
 		});
 		System.Action level = () =>
 		{
@@ -278,6 +273,10 @@ public class FrontEndMenuTests : GameTest
 		Application.LoadLevel("Splash");
 		Host.Frame();
 		Assert.Equal("FrontEnd", Application.loadedLevelName);
+		// loadLevel takes the level's number, which a GUI button's message does not carry: nothing loads.
+		GameObject.Find("LoadButton").SendMessage("youArePressed");
+		Assert.Equal("FrontEnd", Application.loadedLevelName);
+		Assert.Contains(Host.log, l => l.StartsWith("Error") && l.Contains("loadLevel"));
 		GameObject.Find("NewGame").SendMessage("OnClick");
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Host.Frame();
@@ -388,17 +387,10 @@ public class FrontEndMenuTests : GameTest
 		return button;
 	}
 
-	static List<UIButtonItem> Items(int count, out HoverLog[] hover)
+	static List<UIButtonItem> Items(int count, out UIButton[] buttons)
 	{
-		List<UIButtonItem> items = new List<UIButtonItem>();
-		hover = new HoverLog[count];
-		for (int i = 0; i < count; i++)
-		{
-			UIButton button = Scene.Obj<UIButton>("Item" + i);
-			hover[i] = button.gameObject.AddComponent<HoverLog>();
-			items.Add(new UIButtonItem { button = button });
-		}
-		return items;
+		buttons = Enumerable.Range(0, count).Select(i => Scene.Obj<UIButton>("Item" + i)).ToArray();
+		return buttons.Select(b => new UIButtonItem { button = b }).ToList();
 	}
 
 	/// <summary>The front end's level node manager with the labels, menus, camera and IAP manager its Start uses.</summary>

@@ -57,6 +57,17 @@ public class HazardTests : GameTest
 		Assert.True(visual.enabled && slab.collider.enabled);
 		Assert.InRange(p1.position.y, 0.9f, 1.1f);
 		Assert.InRange(p2.position.y, 4.1f, 4.3f);
+
+		// Stood upright ahead of the red player, the barrier lets it walk through, and stops it once it turns blue.
+		slab.transform.localScale = new Vector3(10f, 4f, 0.4f);
+		slab.transform.position = new Vector3(0f, 2f, 3f);
+		Host.SetAxis("Vertical", 1f);
+		Host.Run(1.5f);
+		Assert.True(p1.position.z > 5f);
+		Press("PC_Invert");
+		Host.SetAxis("Vertical", -1f);
+		Host.Run(1.5f);
+		Assert.InRange(p1.position.z, 3.6f, 3.8f);
 	}
 
 	[Fact]
@@ -333,7 +344,7 @@ public class HazardTests : GameTest
 		Host.Run(1.5f);
 		GameObject[] shots = GameObject.FindGameObjectsWithTag("bullet");
 		Assert.Equal(4, shots.Length);
-		Assert.All(shots, b => Assert.Equal(new Vector3(0f, 0f, 20f), b.rigidbody.velocity));
+		Assert.All(shots, b => Near(new Vector3(0f, 0f, 0.4f), b.rigidbody.velocity, 0.001f));
 
 		player.transform.position = new Vector3(0f, 0f, 10f);
 		Host.Run(2f);

@@ -166,7 +166,9 @@ public class LevelRunTests : GameTest
 		Assert.True(Vector3.Distance(cam.position + Vector3.forward * 2f, crate.transform.position) < 0.05f);
 		Press("PC_Pickup");
 		Assert.False(level.drag.amHolding || up.isUp);
-		Assert.True(body.useGravity && Vector3.Dot(body.velocity, hold.forward) > 90f);
+		// The default throwForce 100 acts for one 0.02 s physics step on the 1 kg crate.
+		Assert.True(body.useGravity);
+		Assert.Equal(2f, Vector3.Dot(body.velocity, hold.forward), 1);
 		// This scene has no displayText, which the look-away clearing must bear.
 		Assert.DoesNotContain(Host.log, l => l.StartsWith("Exception"));
 	}

@@ -215,6 +215,13 @@ public class MoverTests : GameTest
 		crouchScript crouch = Scene.Obj<crouchScript>("Crouch", at: V(40, 1, 0));
 		crouch.transform.localScale = V(1, 2, 1);
 		crouch.isEnabled = true;
+		// A player on the floor that crouches with no lift grows back into the floor and stands on it again.
+		Scene.Floor();
+		GameObject stander = Walker("Player", V(50, 1, 0));
+		stander.AddComponent<CharacterMotor>();
+		crouchScript low = stander.AddComponent<crouchScript>();
+		low.isEnabled = true;
+		low.bumpAmt = 0f;
 		Host.Frame();
 		poke.playAnim();
 		gun.shootAnim();
@@ -238,10 +245,12 @@ public class MoverTests : GameTest
 		Assert.InRange(gun.transform.position.x, 20.1f, 20.35f);
 		Assert.InRange(turn.transform.eulerAngles.z, 89f, 91f);
 		Near(V(1, 2, 1), crouch.transform.localScale);
-		Assert.True(crouch.transform.position.y > 1f);
 		Near(V(30, 0, 3), prop.transform.position);
 		Host.Run(0.5f);
 		Assert.InRange(prop.transform.position.z, 0.3f, 1f);
+		// Standing up lifts the player by bumpAmt over unCrouchSpeed.
+		Assert.Equal(3f, crouch.transform.position.y, 2);
+		Assert.Equal(1f, stander.transform.position.y, 2);
 
 		belt.SendMessage("turnOff");
 		fx.SendMessage("turnOffFancy");
@@ -321,7 +330,8 @@ public class MoverTests : GameTest
 		ghost.target = Scene.Obj("Spot", at: V(-5, 0, 5)).transform;
 		Host.Frame();
 		Near(V(0, 0, 1), seeker.transform.forward);
-		Assert.True(seeker.rigidbody.velocity.z > 0f);
+		// 10 units away, forceToAdd 100 pushes with 1000 for one 0.02 s physics step.
+		Near(V(0, 0, 20), seeker.rigidbody.velocity);
 
 		player.transform.position = V(5, 0, 0);
 		player.transform.eulerAngles = V(0, 45, 0);

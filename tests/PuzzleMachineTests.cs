@@ -309,8 +309,8 @@ public class PuzzleMachineTests : GameTest
 		GameObject[] spawned = GameObject.FindGameObjectsWithTag("ball").Concat(GameObject.FindGameObjectsWithTag("bomb")).ToArray();
 		Assert.Equal(3, spawned.Length);
 		Assert.Equal(2, spawned.Count(s => s.transform.position == dispenser.transform.position));
-		Near(V(0, 0, 20), spawned.Single(s => s.transform.position != dispenser.transform.position).rigidbody.velocity);
-		Near(V(20, 40, 100), GameObject.Find("Shell(Clone)").rigidbody.velocity);
+		Near(V(0, 0, 0.4f), spawned.Single(s => s.transform.position != dispenser.transform.position).rigidbody.velocity, 0.001f);
+		Near(V(0.4f, 0.8f, 2), GameObject.Find("Shell(Clone)").rigidbody.velocity, 0.001f);
 		NoErrors();
 	}
 

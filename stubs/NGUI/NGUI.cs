@@ -1,5 +1,6 @@
-// Stand-in for the NGUI plug-in (2.x): widgets and labels hold their state, UIButtonMessage sends its function
-// to its target when its trigger fires, TweenAlpha fades a widget, NGUITools.SetActive activates a tree.
+// Stand-in for the NGUI plug-in (2.x): widgets and labels hold their state, buttons keep their hover state,
+// UIButtonMessage sends its function to its target when its trigger fires, TweenAlpha fades a widget,
+// NGUITools.SetActive activates a tree.
 using UnityEngine;
 
 public abstract class UIWidget : MonoBehaviour
@@ -19,7 +20,12 @@ public class UISprite : UIWidget { }
 
 public class UIPanel : MonoBehaviour { }
 
-public class UIButtonColor : MonoBehaviour { }
+public class UIButtonColor : MonoBehaviour
+{
+	public bool isHovered { get; private set; }
+
+	void OnHover(bool isOver) { isHovered = isOver; }
+}
 
 public class UIButton : UIButtonColor { }
 

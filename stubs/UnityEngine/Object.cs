@@ -366,8 +366,13 @@ namespace UnityEngine
 			if (ps.Length == 1)
 			{
 				object arg = value;
-				if (arg == null && ps[0].ParameterType.IsValueType) arg = Activator.CreateInstance(ps[0].ParameterType);
-				else if (arg != null && !ps[0].ParameterType.IsInstanceOfType(arg))
+				if (arg == null && ps[0].ParameterType.IsValueType)
+				{
+					Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name
+						+ ": calling function " + name + " with no parameters but the function requires 1.");
+					return true;
+				}
+				if (arg != null && !ps[0].ParameterType.IsInstanceOfType(arg))
 				{
 					try { arg = Convert.ChangeType(arg, ps[0].ParameterType); }
 					catch (Exception) { Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name); return true; }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity 4 engine's physics, only as much as the scripts rely on: colliders as world boxes
 // (spheres and capsules as their bounding box), raycasts, trigger and collision messages, a CharacterController
-// that stands on solid colliders, and Rigidbody velocity, gravity and forces. No solver, no rotation dynamics.
+// that stands on solid colliders and is stopped by them sideways, and Rigidbody velocity, gravity and forces
+// (a force acts for one physics step). No solver, no rotation dynamics.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -108,10 +109,11 @@ namespace UnityEngine
 		public CollisionFlags Move(Vector3 motion)
 		{
 			Vector3 before = transform.position;
-			transform.position = before + motion;
+			bool blocked = Physics.Slide(this, new Vector3(motion.x, 0f, 0f)) | Physics.Slide(this, new Vector3(0f, 0f, motion.z));
+			transform.position += new Vector3(0f, motion.y, 0f);
 			isGrounded = motion.y <= 0f && Physics.LandOnTop(this, before.y);
 			if (Time.deltaTime > 0f) velocity = (transform.position - before) / Time.deltaTime;
-			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
+			return (isGrounded ? CollisionFlags.Below : CollisionFlags.None) | (blocked ? CollisionFlags.Sides : CollisionFlags.None);
 		}
 	}
 
@@ -127,8 +129,11 @@ namespace UnityEngine
 		public bool freezeRotation { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
 
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass; }
-		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity += torque / mass; }
+		/// <summary>A force acts for one physics step (0.02 s, the engine's default).</summary>
+		const float physicsStep = 0.02f;
+
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * physicsStep; }
+		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity += torque / mass * physicsStep; }
 	}
 
 	public class Physics
@@ -234,7 +239,19 @@ namespace UnityEngine
 			return other != self && !other.isTrigger && !Ignored(self, other) && other.gameObject != self.gameObject;
 		}
 
-		/// <summary>Puts the collider on top of a solid collider it came down onto; true when it stands on one.</summary>
+		/// <summary>Moves the collider sideways unless that takes it into a solid collider it was clear of; true when blocked.</summary>
+		internal static bool Slide(Collider self, Vector3 motion)
+		{
+			if (motion == Vector3.zero) return false;
+			List<Collider> clear = Colliders().Where(other => Solid(self, other) && !Overlap(self, other, -0.001f)).ToList();
+			self.transform.position += motion;
+			if (!clear.Any(other => Overlap(self, other, -0.001f))) return false;
+			self.transform.position -= motion;
+			return true;
+		}
+
+		/// <summary>Puts the collider on top of a solid collider it came down onto, or one it overlaps whose top is below
+		/// its centre; true when it stands on one.</summary>
 		internal static bool LandOnTop(Collider self, float previousY)
 		{
 			self.WorldBox(out Vector3 c, out Vector3 e);
@@ -244,7 +261,7 @@ namespace UnityEngine
 				if (!Solid(self, other) || !Overlap(self, other, 0.001f)) continue;
 				other.WorldBox(out Vector3 oc, out Vector3 oe);
 				float top = oc.y + oe.y;
-				if (previousBottom < top - 0.05f) continue;
+				if (previousBottom < top - 0.05f && top > c.y) continue;
 				self.transform.position += new Vector3(0f, top - (c.y - e.y), 0f);
 				return true;
 			}
