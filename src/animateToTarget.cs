@@ -163,6 +163,7 @@ public bool debugAnimateOnStart;
 	}
 	
 	public void animateToTheTarget(){
+		this.isMoving = true;
 
         // Both branches issue the same tween; ping-pong is handled in eventEnded.
         if (this.pingPong)
@@ -199,6 +200,7 @@ public bool debugAnimateOnStart;
 	}
         public void eventEnded()
         {
+			this.isMoving = false;
 			if (this.playSoundOnThisElement){
 				this.playStopped();
 			}
@@ -232,6 +234,7 @@ public bool debugAnimateOnStart;
         }
 
         public void reverseEventEnded(){
+			this.isMoving = false;
 			
 			if (playSoundOnThisElement){
 				this.playStopped();
@@ -275,14 +278,17 @@ public bool debugAnimateOnStart;
             {
                 //stop
                 iTween.Stop(this.gameObject);
+                this.isMoving = false;
             }
         }
 		public void stopAnim(){
 			iTween.Stop(this.gameObject);
+			this.isMoving = false;
 		}
 
         public void animateReverse()
         {
+            this.isMoving = true;
             iTween.MoveTo(this.gameObject, iTween.Hash("position", origin.transform.position, "speed", this.reverseSpeed, "easetype", iTween.EaseType.linear, "onComplete", "reverseEventEnded", "onCompleteTarget", this.gameObject));
             
             if (playSoundOnThisElement){

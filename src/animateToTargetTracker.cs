@@ -32,6 +32,8 @@ public class animateToTargetTracker : MonoBehaviour {
 	public Vector3 originalScale;
 	public GameObject origin;
 	
+	// What the object steps toward each frame until it arrives: target, or firstTarget in reverse.
+	private GameObject movingTo;
 	
 	// Use this for initialization
 	public void Start () {
@@ -78,12 +80,12 @@ public class animateToTargetTracker : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// MoveTowards advances at most moveSpeed * deltaTime per call, so one call moves a single
-	/// frame's step. At speed 1 and 60 fps that is about 0.017 units.
+	/// Takes the first moveSpeed * deltaTime step toward target; Update takes the rest, one a frame.
 	/// </summary>
 	public void animateToTheTarget()
  	{    						 
 		transform.position = Vector3.MoveTowards(transform.position, target.transform.position, moveSpeed * Time.deltaTime);
+		movingTo = target;
 				
 		if(scaleOnTarget)
 		{
@@ -165,6 +167,36 @@ public class animateToTargetTracker : MonoBehaviour {
 	public void stopAnim()
 	{
 		iTween.Stop(gameObject);
+		movingTo = null;
+	}
+	
+	/// <summary>
+	/// Steps on toward the target of the running move; on arrival the move ends in eventEnded, or
+	/// reverseEventEnded when it was reversing.
+	/// </summary>
+	public void Update()
+	{
+		if(!movingTo)
+		{
+			return;
+		}
+		
+		transform.position = Vector3.MoveTowards(transform.position, movingTo.transform.position, moveSpeed * Time.deltaTime);
+		
+		if(transform.position == movingTo.transform.position)
+		{
+			bool forward = movingTo == target;
+			movingTo = null;
+			
+			if(forward)
+			{
+				eventEnded();
+			}
+			else
+			{
+				reverseEventEnded();
+			}
+		}
 	}
 	
 	
@@ -175,6 +207,7 @@ public class animateToTargetTracker : MonoBehaviour {
 		if(!debugAnimateOnStart){
 							
 			transform.position = Vector3.MoveTowards(transform.position, firstTarget.transform.position, moveSpeed * Time.deltaTime);
+			movingTo = firstTarget;
 								
 			if(scaleOnTarget)
 			{

@@ -157,9 +157,7 @@ public class animateToTargetTween : MonoBehaviour {
         	ht.Add("position", origin.transform.position);
         	ht.Add("time", moveSpeed);
         	ht.Add("easetype", "linear");
-			// The reverse move also ends in eventEnded rather than reverseEventEnded, so it fires
-			// triggerAnimate and looping too.
-			ht.Add("onComplete", "eventEnded");
+			ht.Add("onComplete", "reverseEventEnded");
      		
 			iTween.MoveTo(gameObject, ht);
 			

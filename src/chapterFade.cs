@@ -14,8 +14,7 @@ public class chapterFade : MonoBehaviour
 	}
 	
 	void fadeIn() {
-		// iTween alpha runs from 0 to 1, so 255 goes well past fully opaque.
-		iTween.FadeTo(gameObject, 255, 1.0f);
+		iTween.FadeTo(gameObject, 1, 1.0f);
 	}
 	
 	void fadeOut(){

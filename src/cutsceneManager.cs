@@ -22,19 +22,23 @@ public class cutsceneManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each call fades in currentSlide and moves on. The call that shows the last slide also loads
-	/// the next scene, so a single slide loads it straight from Awake.
+	/// Each call fades in currentSlide and moves on. The call after the last slide is shown loads
+	/// the next scene.
 	/// </summary>
 	void showNextSlide()
 	{
+		if(currentSlideCount >= slides.Length)
+		{
+			//well there is no more slides!!!
+			Application.LoadLevel(Application.loadedLevel + 1);
+			return;
+		}
 		
 		currentSlide.BroadcastMessage("fadeIn");
 		currentSlideCount++;
 		if(currentSlideCount < slides.Length)
 		{
 		currentSlide = slides[currentSlideCount];
-		}else{ //well there is no more slides!!!
-			Application.LoadLevel(Application.loadedLevel + 1);
 		}
 
 	}

@@ -17,6 +17,7 @@ public class damagePlayer : MonoBehaviour {
 	void OnCollisionEnter(Collision col){
 
 		if(col.gameObject.tag=="Player"){
+		col.gameObject.GetComponentInChildren<playerHitBox>().takeDamage(damage);
 		Destroy(gameObject);
 
 		}

@@ -769,7 +769,7 @@ public class levelNodeManager : MonoBehaviour {
 		PlayerPrefs.SetInt("coopThrowTut",0);
 		PlayerPrefs.SetInt("coopSprintTut",0);
 		PlayerPrefs.SetInt("coopLockedTut",0);
-		PlayerPrefs.SetInt("VRMode",0);
+		setVRModeOff();
 		// Each level node under the parent receives resetSavedData. A node with no such method is
 		// skipped without an error, because SendMessage-style calls are used with their default
 		// option.

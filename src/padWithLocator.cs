@@ -33,6 +33,8 @@ public class padWithLocator : MonoBehaviour {
 	public vsManager m_vsManager;
 	
 	public void Start(){
+		// Gives soundFX1 an initial reference so Get in setDeactivate has something to call.
+		soundFX1 = new PoolableReference<AudioObject>(AudioController.Play(string.Empty, transform));
 		setInActiveColour();
 		if(isVsPad == true && GameObject.FindGameObjectWithTag("vsManager") != null){
 			m_vsManager = GameObject.FindGameObjectWithTag("vsManager").GetComponent<vsManager>();
@@ -87,7 +89,6 @@ public class padWithLocator : MonoBehaviour {
 	}
 	
 	public void setDeactivate(){
-		// Called before any setActivate, soundFX1 holds no audio object.
 		AudioObject sfx1 = soundFX1.Get();
 		if(sfx1 != null){            
 			sfx1.Stop();

@@ -97,9 +97,9 @@ public class pauseMenuManager : MonoBehaviour {
 	void activateCurrentButton(){
 		if (isActive == true) {
 			currentButton.SendMessage ("youArePressed", SendMessageOptions.DontRequireReceiver);
-			// Pressing any button also resumes the game, yet isActive stays true, so the next P
-			// press unpauses again instead of pausing.
+			// Pressing any button also resumes the game and closes the menu for input.
 			unPause();
+			isActive = false;
 		}
 	}
 

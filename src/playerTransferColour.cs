@@ -18,9 +18,8 @@ public class playerTransferColour : MonoBehaviour {
 	/// </summary>
 	public void OnTriggerEnter (Collider col) {
 			if(col.GetComponent<padWithLocator>() && !col.GetComponent<padWithLocator>().activated) {
-				  currentCol = col.gameObject;
 				if(col.GetComponent<padWithLocator>().activeColour== playerPolarity) {
-
+					currentCol = col.gameObject;
 					col.GetComponent<padWithLocator>().setActivate(gameObject);
 				    isActivating = true;
 				}
@@ -29,9 +28,8 @@ public class playerTransferColour : MonoBehaviour {
 	public void OnTriggerStay (Collider col) {
 		
 		if(col.GetComponent<padWithLocator>() && !col.GetComponent<padWithLocator>().activated ) {
-			currentCol = col.gameObject;
 			if(col.GetComponent<padWithLocator>().activeColour== playerPolarity) {
-				
+				currentCol = col.gameObject;
 				col.GetComponent<padWithLocator>().setActivate(gameObject);
 			    isActivating = true;	
 			}

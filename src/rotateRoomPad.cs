@@ -3,9 +3,9 @@ using UnityEngine;
 public class rotateRoomPad : triggerFromColour {
 	public GameObject rotateRoom;
 	/// <summary>
-	/// Empty override, so the pad triggers nothing.
+	/// Turns the pad's room forward; the room waits for a running turn to end.
 	/// </summary>
 	public override void trigger () {
-		
+		rotateRoom.GetComponent<rotateRoom>().goForward();
 	}
 }

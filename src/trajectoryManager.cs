@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the last position reported by a landing target sphere.
+/// Keeps the last position reported by a landing target sphere and shows it with the display object.
 /// </summary>
 public class trajectoryManager : MonoBehaviour
 {
@@ -22,5 +22,6 @@ public class trajectoryManager : MonoBehaviour
 
     void Update()
     {
+        displayObject.transform.position = currentPosition;
     }
 }

@@ -373,7 +373,7 @@ public class FrontEndMapTests : GameTest
 		Assert.False(s.options.activeSelf);
 		Click("yesResetData");
 		Assert.Equal("0 0 0 5 5 0 0 0", Prefs("VRMode", "invertY", "sticksInverted", "music", "sfx", "playedGame", "Level2glitches", "tutA"));
-		Assert.Equal("OFF OFF ON ON", Texts(m.invertAxisLabel, m.invertSticksLabel, m.musicActive, m.sfxActive));
+		Assert.Equal("OFF OFF OFF ON ON", Texts(m.VRModeLabel, m.invertAxisLabel, m.invertSticksLabel, m.musicActive, m.sfxActive));
 		Assert.Equal("NEW GAME 0/20", Texts(m.newGameButton, m.totalDataCollectedNumLabel));
 		Assert.True(s.options.activeSelf && !s.reset.activeSelf);
 		NoErrors();

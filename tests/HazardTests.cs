@@ -401,11 +401,8 @@ public class HazardTests : GameTest
 		shot.source = turret.transform;
 		shot.sendMessageBeforeDestroy = true;
 		shot.rigidbody.useGravity = false;
-		GameObject dart = Cube("Dart", "Untagged", new Vector3(0f, 1.5f, -10.6f));
-		dart.AddComponent<damagePlayer>().damage = 1;
-		dart.rigidbody.useGravity = false;
 		Host.Frame();
-		Assert.True(!shot && !dart);
+		Assert.False(shot);
 		Assert.False(turret.allowMove);
 		Assert.True(AudioController.IsPlaying("PlayerDie"));
 		Host.Run(0.5f);
@@ -483,15 +480,23 @@ public class HazardTests : GameTest
 		health.deathScreenText = Scene.Obj("DeathText");
 		GUIText text = health.deathScreenText.AddComponent<GUIText>();
 		GameObject player = Scene.Obj("Player", "Player");
+		Scene.Box(player, Vector3.one);
 		playerHitBox head = Scene.Obj<playerHitBox>("Head", parent: player.transform);
 		playerHitBox body = Scene.Obj<playerHitBox>("Body", parent: player.transform);
 		head.healthManager = body.healthManager = health;
 		Host.Frame();
 		Assert.Equal(0f, screen.material.color.a);
 
-		head.SendMessage("takeDamage", 2);
+		// Two darts hit the player: each hands its damage to the player's hit box.
+		GameObject[] darts = { Cube("Dart", "Untagged", new Vector3(-0.6f, 0f, 0f)), Cube("Dart", "Untagged", new Vector3(0.6f, 0f, 0f)) };
+		foreach (GameObject dart in darts)
+		{
+			dart.AddComponent<damagePlayer>().damage = 1;
+			dart.rigidbody.useGravity = false;
+		}
 		Host.Run(0.1f);
 		Assert.Equal(3, health.HP);
+		Assert.True(!darts[0] && !darts[1]);
 		Assert.True(screen.material.color.a > 0f);
 		Host.Run(1.1f);
 		Assert.Equal(0f, screen.material.color.a);

@@ -62,6 +62,12 @@ public class MoverTests : GameTest
 		drone.scaleOnTarget = true;
 		drone.scaleTo = V(2, 2, 2);
 		drone.scaleMultiplier = 0.05f;
+		drone.firstTarget = Scene.Obj("DroneHome", at: V(40, 0, 0));
+		// The drone's arrival sends the lift back, and the lift's return sends the drone home.
+		drone.triggerAnimate = lift.triggerAnimateIfReverse = true;
+		drone.triggerTarget = lift.gameObject;
+		lift.triggerTarget = drone.gameObject;
+		drone.messageToSendTargetOfTrigger = lift.messageToSendTargetOfTrigger = "startReverseAnim";
 		animateToTarget hatch = Mover<animateToTarget>(V(50, 0, 0), V(50, 0, 2));
 		hatch.moveSpeed = 4f;
 		GameObject key = Scene.Obj("Key");
@@ -84,17 +90,20 @@ public class MoverTests : GameTest
 		Assert.InRange(cam.transform.eulerAngles.y, 89f, 91f);
 		Near(V(30, 0, 2), crane.transform.position);
 		Near(V(50, 0, 2), hatch.transform.position);
-		for (int i = 0; i < 40; i++) { drone.SendMessage("startAnim"); Host.Frame(); }
-		Host.Run(0.2f);
+		drone.SendMessage("startAnim");
+		Host.Run(0.6f);
 		Near(V(40, 0, 1), drone.transform.position);
 		Near(V(2, 2, 2), drone.transform.localScale);
+		Host.Run(1.1f);
+		Near(V(10, 0, 0), lift.transform.position);
+		Host.Run(0.6f);
+		Near(V(40, 0, 0), drone.transform.position);
 
 		GameObject next = Scene.Obj("Next", at: V(22, 0, 2));
-		foreach (Component c in new Component[] { door, lift, crane }) c.SendMessage("startReverseAnim");
+		foreach (Component c in new Component[] { door, crane }) c.SendMessage("startReverseAnim");
 		cam.SendMessage("animateToNewTarget", next);
 		Host.Run(1.1f);
 		Near(V(0, 0, 0), door.transform.position);
-		Near(V(10, 0, 0), lift.transform.position);
 		Near(V(30, 0, 0), crane.transform.position);
 		Near(V(22, 0, 2), cam.transform.position);
 	}
@@ -300,6 +309,9 @@ public class MoverTests : GameTest
 		Assert.Equal(0f, A(sign));
 		Assert.Equal(0f, A(cover.transform));
 		Assert.Equal(0f, A(title));
+		title.SendMessage("fadeIn");
+		Host.Run(0.5f);
+		Assert.InRange(A(title), 0.45f, 0.55f);
 
 		fadeOverTime steam = Rend("Steam").AddComponent<fadeOverTime>();
 		steam.autoFadeIn = false;
@@ -371,6 +383,7 @@ public class MoverTests : GameTest
 		aim.targetObj = Scene.Obj("Marker");
 		Scene.Box(Scene.Obj("HeldCube", at: V(10, 0.5f, 0.5f)), V(0.2f, 0.2f, 0.2f)).gameObject.layer = 8;
 		trajectoryManager traj = Scene.Obj<trajectoryManager>("Traj", "trajectoryManager");
+		traj.displayObject = Scene.Obj("LandingMark", at: V(0, -50, 0));
 		Walker("Player", V(-10, 1, 0));
 		GameObject probe = Host.CreatePrefab("Probe");
 		probe.AddComponent<SphereCollider>();
@@ -389,8 +402,7 @@ public class MoverTests : GameTest
 		Host.Run(0.6f, 0.2f);
 		Assert.True(blast.transform.position.z > 50f);
 		Assert.False(thrown);
-		object landed = typeof(trajectoryManager).GetField("currentPosition", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(traj);
-		Near(V(-10, 0.4f, 0), (Vector3)landed);
+		Near(V(-10, 0.4f, 0), traj.displayObject.transform.position);
 	}
 
 	[Fact]
@@ -456,6 +468,9 @@ public class MoverTests : GameTest
 		Host.Run(1.1f);
 		Assert.Equal(1f, A(slides[1]));
 		Assert.Equal(0f, A(slides[2]));
+		Press(KeyCode.Space);
+		Host.Run(1.1f);
+		Assert.Equal(1f, A(slides[2]));
 		Assert.Equal("Cutscene", Application.loadedLevelName);
 		Press(KeyCode.Space);
 		Assert.Equal("Chapter1", Application.loadedLevelName);

@@ -175,9 +175,12 @@ public class PauseHudTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(resume.text.enabled);
 
-		// Return resumed but left the menu flagged open: the first P closes it, the second opens it.
+		// Return resumed and closed the menu: Down and Return in play press nothing, and the next P opens it.
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		Assert.Equal("", Application.loadedLevelName);
 		Press(KeyCode.P);
-		Press(KeyCode.P);
+		Assert.Equal(0.0001f, Time.timeScale);
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.DownArrow);

@@ -345,6 +345,17 @@ public class PuzzleMachineTests : GameTest
 		Press(KeyCode.O);
 		Host.Run(1.1f);
 		Assert.Equal(0f, Wrap(room.transform.eulerAngles.z), 1);
+
+		// A room pad showing its colour turns its room forward, waiting for the running turn to end.
+		rotateRoomPad pad = Scene.Obj<rotateRoomPad>("RoomPad");
+		pad.rotateRoom = room.gameObject;
+		pad.colourLookingFor = "red";
+		canColour shown = pad.gameObject.AddComponent<canColour>();
+		shown.currentColourString = "red";
+		Host.Run(0.5f);
+		shown.currentColourString = "blue";
+		Host.Run(1f);
+		Assert.Equal(90f, room.transform.eulerAngles.z, 1);
 		NoErrors();
 	}
 
@@ -381,7 +392,6 @@ public class PuzzleMachineTests : GameTest
 		active liftSwitch = Scene.Obj<active>("LiftSwitch");
 		animateToTarget lift = Mover("Lift", V(20, 0, 0), V(20, 5, 0));
 		lift.tag = "platform";
-		lift.isMoving = true; // ticked in the inspector: nothing in src sets it
 		Scene.Box(lift.gameObject, V(4, 1, 4));
 		lift.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 		movingPlatform mover = lift.gameObject.AddComponent<movingPlatform>();
@@ -404,6 +414,7 @@ public class PuzzleMachineTests : GameTest
 		Near(V(19, 6, 0), rider.transform.position);
 		Near(V(21, 6, 0), box.transform.position);
 		Assert.True(rider.rigidbody.velocity.x < 0.1f);
+		Assert.False(lift.isMoving);
 
 		box.SendMessage("pickedUpToTarget", hand);
 		Host.Run(1f);

@@ -492,6 +492,21 @@ public class PuzzleSwitchTests : GameTest
 		Move(player.gameObject, new Vector3(10f, 0f, 8f));
 		Assert.False(bluePad.activated || bluePad.GetComponent<active>().isActive);
 
+		// The blue player crossing the red pad leaves it alone, so the red cube docked later keeps it on.
+		Move(player.gameObject, Vector3.zero);
+		Move(player.gameObject, new Vector3(10f, 0f, 8f));
+		Move(red, new Vector3(0f, 0f, 0.5f));
+		Host.Run(1.2f);
+		Assert.True(redPad.activated && redPad.GetComponent<active>().isActive);
+		Move(red, new Vector3(0f, 0f, 5f));
+		// Stepping back off a red pad never turned on, while on the blue pad, turns it off without a fault.
+		padWithLocator sidePad = Pad("SidePad", "red", new Vector3(10f, 0f, 2.5f));
+		Move(player.gameObject, new Vector3(10f, 0f, 0f));
+		Move(player.gameObject, new Vector3(10f, 0f, 1.2f));
+		Move(player.gameObject, new Vector3(10f, 0f, 0f));
+		Assert.False(sidePad.activated);
+		NoErrors();
+
 		Move(blue, new Vector3(20f, 0f, 0f));
 		Assert.Null(slot.currentObj);
 		Move(blue, new Vector3(20f, 0f, -5f));
