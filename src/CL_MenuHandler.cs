@@ -150,33 +150,33 @@ public class CL_MenuHandler : MonoBehaviour {
 		switch (keyCode)
 		{
 		case OuyaSDK.KeyEnum.BUTTON_L1:
-			return GetButtonCode(player, 4);
+			return GetButtonUp(player, 4);
 		case OuyaSDK.KeyEnum.BUTTON_R1:
-			return GetButtonCode(player, 5);
+			return GetButtonUp(player, 5);
 		case OuyaSDK.KeyEnum.BUTTON_O:
-			return GetButtonCode(player, 0);
+			return GetButtonUp(player, 0);
 		case OuyaSDK.KeyEnum.BUTTON_U:
-			return GetButtonCode(player, 1);
+			return GetButtonUp(player, 1);
 		case OuyaSDK.KeyEnum.BUTTON_Y:
-			return GetButtonCode(player, 2);
+			return GetButtonUp(player, 2);
 		case OuyaSDK.KeyEnum.BUTTON_A:
-			return GetButtonCode(player, 3);
+			return GetButtonUp(player, 3);
 		case OuyaSDK.KeyEnum.BUTTON_L3:
-			return GetButtonCode(player, 6);
+			return GetButtonUp(player, 6);
 		case OuyaSDK.KeyEnum.BUTTON_R3:
-			return GetButtonCode(player, 7);
+			return GetButtonUp(player, 7);
 		case OuyaSDK.KeyEnum.BUTTON_DPAD_UP:
-			return GetButtonCode(player, 8);
+			return GetButtonUp(player, 8);
 		case OuyaSDK.KeyEnum.BUTTON_DPAD_DOWN:
-			return GetButtonCode(player, 9);
+			return GetButtonUp(player, 9);
 		case OuyaSDK.KeyEnum.BUTTON_DPAD_LEFT:
-			return GetButtonCode(player, 10);
+			return GetButtonUp(player, 10);
 		case OuyaSDK.KeyEnum.BUTTON_DPAD_RIGHT:
-			return GetButtonCode(player, 11);
+			return GetButtonUp(player, 11);
 		case OuyaSDK.KeyEnum.BUTTON_L2:
-			return GetButtonCode(player, 12);
+			return GetButtonUp(player, 12);
 		case OuyaSDK.KeyEnum.BUTTON_R2:
-			return GetButtonCode(player, 13);
+			return GetButtonUp(player, 13);
 		default:
 			return false;
 		}
@@ -343,7 +343,10 @@ public class CL_MenuHandler : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-
-		checkPCInput();
+		// Only the active menu answers keys, pad and stick.
+		if(iAmActive)
+		{
+			checkPCInput();
+		}
 	}
 }

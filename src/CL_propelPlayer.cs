@@ -144,7 +144,6 @@ public class CL_propelPlayer : MonoBehaviour {
 		}
 		void playSoundOnPlayer()
 		{
-				// Player 2 launches also play this sound at Player's transform.
 				AudioController.Play("JumpPad2",Player.transform);
 
 		}
@@ -198,7 +197,7 @@ public class CL_propelPlayer : MonoBehaviour {
 		void firePlayer2InDirection()
 		{
 				
-				playSoundOnPlayer();
+				AudioController.Play("JumpPad2",Player2.transform);
 				
 				
 				Vector3 f;

@@ -101,7 +101,8 @@ using System.Collections.Generic;
 	
 	void doVirtualInput(){
 	
-	
+	// The right on-screen stick turns the view; a push inside the dead zone counts as none.
+	Vector2 stick = convertRawJoystickCoordinates(virtualRightJoystick.position.x, virtualRightJoystick.position.y, deadZone);
 	//delta x
 			if (axes == RotationAxes.MouseXAndY)
 			{
@@ -109,8 +110,9 @@ using System.Collections.Generic;
 				rotAverageY = 0f;
 				rotAverageX = 0f;
 				
-				rotationY += Input.GetAxis("Mouse Y") * sensitivityY;		
-				rotationX += Input.GetAxis("Mouse X") * sensitivityX;
+				rotationY += stick.y * sensitivityY;		
+				rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
+				rotationX += stick.x * sensitivityX;
 
 				rotArrayY.Add(rotationY);
 				rotArrayX.Add(rotationX);
@@ -145,7 +147,7 @@ using System.Collections.Generic;
 			{
 				rotAverageX = 0f;
 			
-				rotationX += Input.GetAxis("Mouse X") * sensitivityX;
+				rotationX += stick.x * sensitivityX;
 					
 
 
@@ -168,7 +170,8 @@ using System.Collections.Generic;
 			else{
 				rotAverageY = 0f;
 			
-			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY += stick.y * sensitivityY;
+			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 
 				rotArrayY.Add(rotationY);
 
@@ -201,6 +204,7 @@ using System.Collections.Generic;
 				rotAverageX = 0f;
 				
 				rotationY += Input.GetAxis("Mouse Y") * sensitivityY;		
+				rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 				rotationX += Input.GetAxis("Mouse X") * sensitivityX;
 
 				rotArrayY.Add(rotationY);
@@ -260,6 +264,7 @@ using System.Collections.Generic;
 				rotAverageY = 0f;
 			
 			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 
 				rotArrayY.Add(rotationY);
 

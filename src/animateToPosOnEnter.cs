@@ -20,7 +20,7 @@ public class animateToPosOnEnter : MonoBehaviour {
 			currentObj.GetComponent<Rigidbody>().useGravity = false;
 			
 			
-			// Tween runs on the entering object, while stopAnim stops tweens on this object only.
+			// Tween runs on the entering object, which stopAnim stops.
 			iTween.MoveTo(currentObj,this.lockPos.transform.position,this.timeToAnim);
 		}
 	}
@@ -36,6 +36,8 @@ public class animateToPosOnEnter : MonoBehaviour {
 	}
 	
 	public void stopAnim(){
-		iTween.Stop(this.gameObject);
+		if(currentObj){
+			iTween.Stop(currentObj);
+		}
 	}
 }

@@ -181,7 +181,7 @@ public class animateToTargetTracker : MonoBehaviour {
 			return;
 		}
 		
-		transform.position = Vector3.MoveTowards(transform.position, movingTo.transform.position, moveSpeed * Time.deltaTime);
+		transform.position = Vector3.MoveTowards(transform.position, movingTo.transform.position, (movingTo == target ? moveSpeed : moveSpeedReverse) * Time.deltaTime);
 		
 		if(transform.position == movingTo.transform.position)
 		{
@@ -206,7 +206,7 @@ public class animateToTargetTracker : MonoBehaviour {
 		// Reversing does nothing while debugAnimateOnStart is set.
 		if(!debugAnimateOnStart){
 							
-			transform.position = Vector3.MoveTowards(transform.position, firstTarget.transform.position, moveSpeed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, firstTarget.transform.position, moveSpeedReverse * Time.deltaTime);
 			movingTo = firstTarget;
 								
 			if(scaleOnTarget)

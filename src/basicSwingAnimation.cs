@@ -65,8 +65,9 @@ public class basicSwingAnimation : MonoBehaviour
 	}
 	
 	void FixedUpdate () {			
-		// This rotation overrides the coroutine targets. Yaw ping-pongs between 0 and 90 degrees
-		// at 50 degrees per second, about 3.6 seconds per full swing.
-		transform.rotation = Quaternion.Euler(0,Mathf.PingPong(Time.time * 50, 90) ,0);
+		// While animating, turns part of the way to the coroutines' current target at stepSpeed.
+		if(canAnimate){
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(currentRotationTargetVector), Time.deltaTime * stepSpeed);
+		}
 	}	
 }

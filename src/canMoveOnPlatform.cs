@@ -26,9 +26,8 @@ public class canMoveOnPlatform : MonoBehaviour {
 		{
 			if(col.gameObject.GetComponent<animateToTarget>().isMoving)
 			{
-				if(col.gameObject.GetComponent<movingPlatform>())
+				if(col.gameObject.GetComponent<movingPlatform>() && col.gameObject.GetComponent<movingPlatform>().platformNull)
 				{
-					// Unlike OnCollisionEnter, this does not check platformNull for null first.
 					gameObject.transform.parent = col.gameObject.GetComponent<movingPlatform>().platformNull.transform;
 				}
 				

@@ -9,9 +9,10 @@ public class characterManager : MonoBehaviour {
 	// Use this for initialization
 	
 	void Start () {	
-		// The ragdoll is enabled at Start as well as on death, so the limbs are physical from the
-		// beginning.
-		enableRagDoll();
+		// A living character keeps its ragdoll still; one placed already dead starts limp.
+		if(!isAlive){
+			enableRagDoll();
+		}
 	}	
 	
 	public void tookDamage(int a){		

@@ -130,8 +130,8 @@ public class colourBarrier : MonoBehaviour {
 	
 	void Update () {		
 	
-		// forceActive re-locks the barrier every frame and overrides any lockInactive call.
-		if(forceActive == true){
+		// forceActive re-locks the barrier on the next frame after any lockInactive call.
+		if(forceActive == true && isActive == false){
 			lockActive();
 		}
 		
@@ -219,7 +219,7 @@ public class colourBarrier : MonoBehaviour {
 	
 	/// <summary>
 	/// Only objects with canTransferColour are checked. Matching colour strings pass, and anything
-	/// else collides and is dropped from the player's hold.
+	/// else collides and is dropped if the player holds it.
 	/// </summary>
 	private void checkAllow(GameObject a){
 		
@@ -238,9 +238,11 @@ public class colourBarrier : MonoBehaviour {
 						Physics.IgnoreCollision(gameObject.GetComponent<Collider>(), a.GetComponent<Collider>(), false);
 					}
 					
-					// Any mismatched object touching or scanned by the barrier forces a drop, even
-					// one that is not held.
-					mainCamera.GetComponent<dragObjectCL>().dropIfHolding();
+					// A mismatched object touching or scanned by the barrier is dropped if it is the
+					// one held.
+					if(mainCamera.GetComponent<dragObjectCL>().objectHolding == a){
+						mainCamera.GetComponent<dragObjectCL>().dropIfHolding();
+					}
 				}							
 			}
 			
@@ -256,7 +258,9 @@ public class colourBarrier : MonoBehaviour {
 						Physics.IgnoreCollision(gameObject.GetComponent<Collider>(), a.GetComponent<Collider>(), false);
 					}
 				
-					mainCamera.GetComponent<dragObjectCL>().dropIfHolding();
+					if(mainCamera.GetComponent<dragObjectCL>().objectHolding == a){
+						mainCamera.GetComponent<dragObjectCL>().dropIfHolding();
+					}
 				}
 			}			
 		}		

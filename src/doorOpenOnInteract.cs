@@ -11,7 +11,8 @@ public class doorOpenOnInteract : canInteract {
 
 	/// <summary>
 	/// Each interaction flips the door state and rotates by the same amount in the opposite
-	/// direction, so repeated use brings it back to its start angle.
+	/// direction, so repeated use brings it back to its start angle. rotateAmount is in degrees;
+	/// iTween's RotateBy counts whole turns.
 	/// </summary>
 	public override void Trigger(){
 		
@@ -20,7 +21,7 @@ public class doorOpenOnInteract : canInteract {
 				GetComponent<actionDescribe>().setStateActive();
 			}
 
-			iTween.RotateBy(pivotToRotate,new Vector3(0,rotateAmount,0),rotateSpeed);
+			iTween.RotateBy(pivotToRotate,new Vector3(0,rotateAmount/360f,0),rotateSpeed);
 			isOpen=true;
 
 		} else {
@@ -28,7 +29,7 @@ public class doorOpenOnInteract : canInteract {
 				GetComponent<actionDescribe>().setDefault();
 			}
 
-			iTween.RotateBy(pivotToRotate,new Vector3(0,-rotateAmount,0),rotateSpeed);
+			iTween.RotateBy(pivotToRotate,new Vector3(0,-rotateAmount/360f,0),rotateSpeed);
 			isOpen=false;
 		}
 

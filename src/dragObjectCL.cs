@@ -630,6 +630,7 @@ public void dropPressed(){
 					} else {
 
 						objectHolding.transform.position=holdPos.transform.position;
+						gotClose=true;
 
 				}
 
@@ -716,6 +717,7 @@ public void dropPressed(){
 		}
 
 		objectHolding.rigidbody.useGravity=true;
+		objectHolding.layer=objectHoldingLayer;
 		// All holding state is cleared together; leaving amHolding set would stop Update from
 		// looking for new targets.
 		objectHolding = null;	
@@ -728,7 +730,7 @@ public void dropPressed(){
 
 	void dropCurrentObject(){
 
-		// The thrown object's layer is not restored, but dropCurrentObject restores it.
+		// Like a thrown object, a dropped one gets its saved layer back.
 		AudioController.Play(dropSound);
 		enableCollidingWithPlayer(objectHolding);
 

@@ -19,8 +19,7 @@ public class enemyBehaviour : followWaypoints {
 				standard();
 
 				gameObject.rigidbody.useGravity=false;
-			// An all-zero quaternion is used here rather than Quaternion.identity.
-			gameObject.transform.rotation=new Quaternion(0,0,0,0);
+			gameObject.transform.rotation=Quaternion.identity;
 
 		} else {
 

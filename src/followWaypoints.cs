@@ -13,7 +13,7 @@ public class followWaypoints : MonoBehaviour {
 	public int noOfWaypoints;
 	public int currentWaypoint;
 	/// <summary>
-	/// Null slots are skipped for movement but still count toward noOfWaypoints.
+	/// Null slots are skipped, counting as reached, but still count toward noOfWaypoints.
 	/// </summary>
 	public Transform[] waypointList = new Transform[6];
 	public bool rotateToFaceDirection;
@@ -80,8 +80,7 @@ public class followWaypoints : MonoBehaviour {
 	
 	
 	void Follow() {
-		if(rotateToFaceDirection){
-			// Turning runs before the null check, so a null waypoint with rotation on fails here.
+		if(rotateToFaceDirection && waypointList[currentWaypoint]){
 			Quaternion rotation = Quaternion.LookRotation(waypointList[currentWaypoint].position - transform.position);
 			transform.rotation = Quaternion.Slerp(this.transform.rotation, rotation, Time.deltaTime * turnSpeed);
 		}
@@ -113,6 +112,6 @@ public class followWaypoints : MonoBehaviour {
 			return true;
 		}
 		return false;
-		}else return false;
+		}else return true;
 	}
 }

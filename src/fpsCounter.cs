@@ -30,8 +30,8 @@ public class fpsCounter : MonoBehaviour {
 	{
 		timeleft -= Time.deltaTime;
 		// Adds timeScale/deltaTime for each frame and averages it over updateInterval. For
-		// example, 30 frames of 0.0167 s at timeScale 1 give 60; at timeScale 0 it reads 0.
-		accum += Time.timeScale/Time.deltaTime;
+		// example, 30 frames of 0.0167 s at timeScale 1 give 60; a frame of no time adds 0.
+		accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0;
 		++frames;
 		
 		// Interval ended - update GUI text and start new interval

@@ -887,13 +887,13 @@ public class levelNodeManager : MonoBehaviour {
 	//----------------------------------LEVEL SELECT/GUI--------------------------------------------------------
 	
 	public void newGameOrResume() {
-		// A new game loads build index 2 directly. Resume moves to the last played node, but
-		// goToLevelSelect then sets currentNode to currentNodeBackup again.
+		// A new game loads build index 2 directly. Resume opens the map at the last played node,
+		// which goToLevelSelect takes from currentNodeBackup.
 		if(isNewGame){
 			Application.LoadLevel(2);
 		}else{
 			if(recentLevelNode){
-				currentNode=recentLevelNode;
+				currentNodeBackup=recentLevelNode;
 			}else{
 				currentNode=currentNodeBackup;
 			}
@@ -1264,12 +1264,23 @@ public class levelNodeManager : MonoBehaviour {
 	
 	private void checkOuyaInput()
 	{
+		// A d-pad direction moves one node per press and is armed again when released.
+		if(OuyaExampleCommon.GetButtonUp(OuyaSDK.KeyEnum.DPAD_RIGHT,player)){
+			canMoveRight=true;
+		}
+		if(OuyaExampleCommon.GetButtonUp(OuyaSDK.KeyEnum.DPAD_LEFT,player)){
+			canMoveLeft=true;
+		}
+		if(OuyaExampleCommon.GetButtonUp(OuyaSDK.KeyEnum.DPAD_UP,player)){
+			canMoveUp=true;
+		}
+		if(OuyaExampleCommon.GetButtonUp(OuyaSDK.KeyEnum.DPAD_DOWN,player)){
+			canMoveDown=true;
+		}
 		if(isEnabled)
 		{
 			if(OuyaExampleCommon.GetButtonDown(OuyaSDK.KeyEnum.DPAD_RIGHT,player)&&canMoveRight){
 				if(currentNode.GetComponent<levelNode>().rightOfMe){
-					// These can-move flags are cleared on a move and nothing shown sets them back,
-					// so each OUYA d-pad direction moves at most once while this component exists.
 					canMoveRight=false;	
 					currentNode=currentNode.GetComponent<levelNode>().rightOfMe;
 					setNewTarget(currentNode);					
@@ -1323,6 +1334,7 @@ public class levelNodeManager : MonoBehaviour {
 			System.TimeSpan t = System.TimeSpan.FromSeconds( currentNodeComp.targetTime);
 			string ta =string.Format("{0:D2}:{1:D2}",t.Minutes,t.Seconds);
 			bestTime.text=b;
+			targetTime.text=ta;
 			levelName.text=currentNodeComp.myName;
 			// Each level is counted out of three resolved glitches.
 			glitchesResolved.text=currentNodeComp.glitchesResolved.ToString()+"/3";

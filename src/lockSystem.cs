@@ -11,7 +11,7 @@ public class lockSystem : MonoBehaviour {
 	public GameObject[] targetsToAnimate;		//objects to animate when this lock is opened:
 
 	/// <summary>
-	/// Filled in findComponents; it must already be as long as targetsToAnimate.
+	/// Sized to targetsToAnimate and filled in findComponents.
 	/// </summary>
 	public animateToTarget[] debug_animateOffComponents; //animate to target component of both targets. do not put anything into array.
 
@@ -34,6 +34,7 @@ public class lockSystem : MonoBehaviour {
 		// The index only advances for non-null targets, packing components to the front; a target
 		// without animateToTarget leaves a gap.
 		int i = 0;
+		debug_animateOffComponents = new animateToTarget[targetsToAnimate.Length];
 		foreach(GameObject target in targetsToAnimate){
 			if(target){
 				if(target.GetComponent<animateToTarget>()){ //check if component exists

@@ -40,8 +40,8 @@ public class lookAtOnAxis : MonoBehaviour {
 	
 	public void releaseOverride(){
 		overrideLook = false;
-		// Clearing the target means it turns back to its origin until a new target is set.
-		target = null;
+		// Goes back to the tagged target, which it faces again while it is in range.
+		target = GameObject.FindGameObjectWithTag(tagLookingFor);
 	}
 	
 	void Update () {

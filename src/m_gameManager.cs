@@ -401,10 +401,14 @@ public class m_gameManager : MonoBehaviour, OuyaSDK.IMenuButtonUpListener{
 				canGoToNextLevel = true;
 			}
 			else{
-				nextLevelLabel.transform.localScale = new Vector3(19f, 19f, 0f);
+				if(nextLevelLabel != null){
+					nextLevelLabel.transform.localScale = new Vector3(19f, 19f, 0f);
+				}
 				int requiredAmount = dataToUnlockNextLevel-(currentTotalData + totalFragmentsCollected);
 				Debug.Log("Collect more data");
-				nextLevelLabel.text = "LOCKED - " + requiredAmount + " MORE FRAGMENTS REQUIRED";
+				if(nextLevelLabel != null){
+					nextLevelLabel.text = "LOCKED - " + requiredAmount + " MORE FRAGMENTS REQUIRED";
+				}
 				canGoToNextLevel = false;
 			}
 		}

@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Keypad that collects digits into a four-slot display and compares them with validCode once
-/// arrayCap digits are in.
+/// arrayCap + 1 digits are in.
 /// </summary>
 public class numberLockPanel : MonoBehaviour {
 
@@ -41,8 +41,7 @@ public class numberLockPanel : MonoBehaviour {
 	
 	public void sendNumber(int a){
 		if (acceptingNums == true){
-			// With arrayCap 3 this allows slots 0 to 3, but the check below fires at 3, so only
-			// three digits are taken per attempt.
+			// With arrayCap 3 this allows slots 0 to 3, so four digits are taken per attempt.
 			if (arrayCount <= arrayCap){
 				if (isOpen == false){
 					displayNo[arrayCount] = a.ToString();
@@ -51,9 +50,9 @@ public class numberLockPanel : MonoBehaviour {
 				}
 			}
 
-			// Checked after storing, so the digit that reaches arrayCap is shown before validation
-			// starts.
-			if (arrayCount == arrayCap){
+			// Checked after storing, so the digit that fills the last slot is shown before
+			// validation starts.
+			if (arrayCount == arrayCap + 1){
 				checkIfValid();
 			}
 		}

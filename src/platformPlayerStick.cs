@@ -31,9 +31,8 @@ public class platformPlayerStick : MonoBehaviour {
 	}
 	
 	private void OnTriggerExit (Collider col){
-		if(playerInside == true){
-			// Any collider leaving clears the player's velocity while the player is flagged
-			// inside.
+		if(playerInside == true && col.gameObject == Player){
+			// Only the player leaving clears its velocity.
 			Player.rigidbody.velocity = Vector3.zero;
 			StartCoroutine("allowEntrance");
 		}

@@ -29,15 +29,15 @@ public class playRandomSFX : MonoBehaviour {
 		
 		if(myRnd == 0)
 		{
-			AudioController.Play(Fx1, transform);
+			AudioController.Play(Fx1, transform, volume, 0, 0);
 			
 		} else if (myRnd == 1)
 		{
-			AudioController.Play(fx2, transform);
+			AudioController.Play(fx2, transform, volume, 0, 0);
 		}else if (myRnd == 2)
 
 		{
-			AudioController.Play(fx3, transform);
+			AudioController.Play(fx3, transform, volume, 0, 0);
 		}
 		
 		

@@ -12,6 +12,8 @@ public class playerTextManager : MonoBehaviour {
 	
 
 	public void showText(string text){
+		// Cancels a pending clearBuffer, so this text stays until cleared.
+		CancelInvoke();
 		bgRenderer.enabled = true;
 		textMesh.text = text;
 	}

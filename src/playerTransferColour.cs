@@ -40,7 +40,7 @@ public class playerTransferColour : MonoBehaviour {
 		
 		// Only clears a pad this player turned on; walking through a pad of the other colour
 		// leaves isActivating false and changes nothing.
-		if(col.GetComponent<padWithLocator>() && isActivating) {
+		if(col.GetComponent<padWithLocator>() && isActivating && col.gameObject == currentCol) {
 			 col.GetComponent<padWithLocator>().setDeactivate();
 			 isActivating = false;
 			 currentCol = null;

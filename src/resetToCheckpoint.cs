@@ -56,21 +56,23 @@ public class resetToCheckpoint : MonoBehaviour {
 		dragObjectCL.dropIfHolding();
 		if(checkPointManager) {
 			
-			// When the checkpoint has no checkPoint component, theCurrentCheckpoint keeps whatever
-			// value it had from an earlier respawn.
+			// A current checkpoint without a checkPoint component, such as the spawn point, is
+			// itself the respawn place.
+			Transform respawnAt = checkPointManager.currentCheckpoint.transform;
 			if(checkPointManager.currentCheckpoint.GetComponent<checkPoint>()) {
 				
 				theCurrentCheckpoint = checkPointManager.currentCheckpoint.GetComponent<checkPoint>();
 				
 			    theCurrentCheckpoint = checkPointManager.currentCheckpoint.GetComponent<checkPoint>();
+				respawnAt = theCurrentCheckpoint.respawnPosition;
 			} else {
 				
 				Debug.Log("NO CURRENT CHECKPOINT");
 			}
-			Player.transform.position = theCurrentCheckpoint.respawnPosition.position;
-		    Player.transform.rotation = theCurrentCheckpoint.respawnPosition.rotation;
+			Player.transform.position = respawnAt.position;
+		    Player.transform.rotation = respawnAt.rotation;
 			// The camera's rotation is set too, so the view faces the respawn direction.
-			mainCam.transform.rotation = theCurrentCheckpoint.respawnPosition.rotation;
+			mainCam.transform.rotation = respawnAt.rotation;
 			
 			//reenable camera control
 			Invoke("enableCamera",1);
@@ -84,18 +86,20 @@ public class resetToCheckpoint : MonoBehaviour {
 		dragObjectCL2.dropIfHolding();
 		if(checkPointManager2) {
 			
+			Transform respawnAt = checkPointManager2.currentCheckpoint.transform;
 			if(checkPointManager2.currentCheckpoint.GetComponent<checkPoint>()) {
 				
 				theCurrentCheckpoint = checkPointManager2.currentCheckpoint.GetComponent<checkPoint>();
 				
 			    theCurrentCheckpoint = checkPointManager2.currentCheckpoint.GetComponent<checkPoint>();
+				respawnAt = theCurrentCheckpoint.respawnPosition;
 			} else {
 				
 				Debug.Log("NO CURRENT CHECKPOINT");
 			}
-			Player2.transform.position = theCurrentCheckpoint.respawnPosition.position;
-		    Player2.transform.rotation = theCurrentCheckpoint.respawnPosition.rotation;
-			mainCam2.transform.rotation = theCurrentCheckpoint.respawnPosition.rotation;
+			Player2.transform.position = respawnAt.position;
+		    Player2.transform.rotation = respawnAt.rotation;
+			mainCam2.transform.rotation = respawnAt.rotation;
 			
 			//reenable camera control
 			Invoke("enableCameraP2",1);

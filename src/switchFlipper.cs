@@ -61,9 +61,16 @@ public class switchFlipper : MonoBehaviour {
 			}
 		}
 		
-		// Iterating a Transform visits its direct children. Shared tracks take the active colour
-		// and the other colour's tracks go grey.
+		// Iterating a Transform visits its direct children. Shared tracks and the active colour's
+		// own tracks take the active colour, and the other colour's tracks go grey.
 		foreach(Transform newItem in runners)
+		{
+			if (newItem.renderer.material)
+			{
+				newItem.renderer.material = redMat;
+			}
+		}	
+		foreach(Transform newItem in redRunners)
 		{
 			if (newItem.renderer.material)
 			{
@@ -101,6 +108,13 @@ public class switchFlipper : MonoBehaviour {
 		}
 		
 		foreach(Transform newItem in runners)
+		{
+			if (newItem.renderer.material)
+			{
+				newItem.renderer.material = blueMat;
+			}
+		}
+		foreach(Transform newItem in blueRunners)
 		{
 			if (newItem.renderer.material)
 			{

@@ -83,7 +83,7 @@ public class touchText : MonoBehaviour
 
     void checkHover()
     {
-        // A raycast that hits nothing leaves hover unchanged.
+        // A raycast that hits nothing, like one that hits another object, ends the hover.
         if (ScreenToWorld(touchPos))
         {
             // Matches by name, so two objects with the same name both count as hovered.
@@ -97,6 +97,11 @@ public class touchText : MonoBehaviour
                 hover = false;
                 visualUnPressed();
             }
+        }
+        else
+        {
+            hover = false;
+            visualUnPressed();
         }
     }
 

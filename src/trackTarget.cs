@@ -17,6 +17,6 @@ public class trackTarget : MonoBehaviour {
 	void Update () {
         transform.LookAt(posToTrack.position);
         // Force is proportional to the offset: 2 units away with forceToAdd 100 gives 200.
-        rigidbody.AddForce((posToTrack.position - transform.position) * forceToAdd);
+        myRb.AddForce((posToTrack.position - transform.position) * forceToAdd);
     }
 }

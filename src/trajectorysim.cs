@@ -13,7 +13,7 @@ public class trajectorySim : MonoBehaviour {
 		mainCamera = Camera.main.gameObject;
 		dragObj = mainCamera.GetComponent<dragObjectCL>();
 		
-		Vector3 tempd = new Vector3(mainCamera.transform.rotation.x, mainCamera.transform.rotation.y, mainCamera.transform.rotation.z);
+		Vector3 tempd = mainCamera.transform.forward;
 		setVelocity = tempd * 800;
 		
 	}

@@ -66,6 +66,7 @@ public class FrontEndMapTests : GameTest
 		s.levelSelect = m.levelSelectGUI = Panel("LevelSelectGUI", ui, true);
 		m.levelName = Label("LevelName", s.levelSelect);
 		m.bestTime = Label("BestTime", s.levelSelect);
+		m.targetTime = Label("TargetTime", s.levelSelect);
 		m.glitchesResolved = Label("Glitches", s.levelSelect);
 		m.fragmentsLabel = Label("FragmentsLabel", s.levelSelect);
 		m.clearTimeLabel = Label("ClearTimeLabel", s.levelSelect);
@@ -222,6 +223,16 @@ public class FrontEndMapTests : GameTest
 		Host.Run(0.6f);
 		Assert.Same(s.n1, m.currentNodeComp);
 		Near(new Vector3(-5f, 10f, -5f), s.cam.position);
+
+		// Each press of the pad's d-pad moves one node.
+		for (int i = 0; i < 2; i++)
+		{
+			OuyaHost.SetButton(OuyaSDK.OuyaPlayer.player1, OuyaSDK.KeyEnum.DPAD_RIGHT, true);
+			Host.Frame();
+			OuyaHost.SetButton(OuyaSDK.OuyaPlayer.player1, OuyaSDK.KeyEnum.DPAD_RIGHT, false);
+			Host.Frame();
+		}
+		Assert.Same(s.n3.transform, m.currentNode);
 		NoErrors();
 	}
 
@@ -324,9 +335,12 @@ public class FrontEndMapTests : GameTest
 		Assert.Equal(2, Application.loadedLevel);
 
 		PlayerPrefs.SetInt("playedGame", 5);
+		PlayerPrefs.SetInt("lastLevel", 2);
+		PlayerPrefs.SetInt("Level1glitches", 3);
 		s = Load();
 		Assert.Equal("RESUME", s.m.newGameButton.text);
 		Click("newGameOrResume");
+		Assert.Same(s.n2.transform, s.m.currentNode);
 		Assert.True(s.m.isEnabled && s.levelSelect.activeSelf && s.back.activeSelf);
 		Assert.False(s.mainMenu.activeSelf);
 

@@ -74,6 +74,19 @@ public class FrontEndMenuTests : GameTest
 		Host.SetAxis("P1HorizontalControllerY", 0.1f);
 		Host.Run(0.5f);
 		Assert.True(b[1].isActive && !b[2].isActive && !b[0].isActive);
+		Host.SetAxis("P1HorizontalControllerY", 0f);
+
+		// An inactive menu ignores the keys.
+		menu.setAsinactive();
+		Press(KeyCode.DownArrow);
+		Assert.DoesNotContain(b, x => x.isActive);
+
+		// GetButtonUp reports the release of a pad button, not its press.
+		Host.SetKey(KeyCode.JoystickButton0, true);
+		Assert.False(menu.GetButtonUp(OuyaSDK.OuyaPlayer.player01, OuyaSDK.KeyEnum.BUTTON_O));
+		Host.Frame();
+		Host.SetKey(KeyCode.JoystickButton0, false);
+		Assert.True(menu.GetButtonUp(OuyaSDK.OuyaPlayer.player01, OuyaSDK.KeyEnum.BUTTON_O));
 	}
 
 	[Fact]
@@ -340,6 +353,13 @@ public class FrontEndMenuTests : GameTest
 		Host.Run(1.1f);
 		Assert.True(cam.transform.position == view.transform.position);
 
+		Host.SetMousePosition(new Vector3(5f, 5f, 0f));
+		Press(KeyCode.Mouse0);
+		Assert.Equal("Menu", Application.loadedLevelName);
+		// Pressed on a button but released over empty space, it does nothing.
+		Host.SetMousePosition(Pixel(play.transform.position));
+		Host.SetKey(KeyCode.Mouse0, true);
+		Host.Frame();
 		Host.SetMousePosition(new Vector3(5f, 5f, 0f));
 		Press(KeyCode.Mouse0);
 		Assert.Equal("Menu", Application.loadedLevelName);

@@ -79,6 +79,9 @@ public class HazardTests : GameTest
 		colourBarrier blue = Slab("BlueBarrier", 6f).AddComponent<colourBarrier>();
 		blue.isBlue = blue.forceActive = true;
 		Slab("PlainBarrier", 3f).AddComponent<colourBarrier>();
+		GameObject redCube = Cube("RedCube", "pickUp", new Vector3(-8f, 1f, 8f)), blueCube = Cube("BlueCube", "pickUp", new Vector3(8f, 1f, 8f));
+		redCube.AddComponent<canTransferColour>().colourToTransfer = "red";
+		blueCube.AddComponent<canTransferColour>().colourToTransfer = "blue";
 		Host.Frame();
 		blue.gameObject.BroadcastMessage("lockInactive");
 		Host.Run(2f);
@@ -86,6 +89,20 @@ public class HazardTests : GameTest
 		Assert.True(blue.isActive && blue.collider.enabled);
 		Assert.InRange(p1.position.y, 7.1f, 7.3f);
 		Assert.InRange(p2.position.y, 4.1f, 4.3f);
+
+		// Away from the forced barrier the player keeps what it holds, of either colour, even when it locks again.
+		level.drag.holdPos = Scene.Obj("HoldPos", parent: level.drag.transform, at: level.drag.transform.position + Vector3.forward * 2f);
+		foreach (GameObject cube in new[] { blueCube, redCube })
+		{
+			cube.AddComponent<isColliding>();
+			level.drag.pickUp(cube);
+			Host.Run(0.2f);
+			Assert.Same(cube, level.drag.objectHolding);
+			level.drag.dropIfHolding();
+		}
+		level.drag.pickUp(blueCube);
+		blue.gameObject.BroadcastMessage("lockActive");
+		Assert.Same(blueCube, level.drag.objectHolding);
 	}
 
 	[Fact]
@@ -437,7 +454,7 @@ public class HazardTests : GameTest
 		ragdoll.messageToSend = ragdoll.messageToSend2 = "enableRagdoll";
 		ragdoll.target2 = Scene.Obj<ragDollElement>("Tail", parent: drone.transform).transform;
 		Host.Frame();
-		Assert.False(guard.transform.Find("Hips/Leg1").rigidbody.isKinematic);
+		Assert.True(guard.transform.Find("Hips/Leg1").rigidbody.isKinematic);
 		Assert.False(guard.transform.Find("Handle").collider.enabled);
 
 		guard.SendMessage("tookDamage", 60);
@@ -454,6 +471,7 @@ public class HazardTests : GameTest
 		{
 			Assert.False(npc.isAlive);
 			Assert.Equal("pickUp", npc.tag);
+			Assert.False(npc.transform.Find("Hips/Leg1").rigidbody.isKinematic);
 			Assert.Equal("", npc.GetComponent<actionDescribe>().defaultStateAction);
 			Assert.False(npc.transform.Find("Head").GetComponent<lookAtOnAxis>().alive);
 			Assert.False(npc.transform.Find("Body").collider.enabled);

@@ -103,6 +103,26 @@ public class LevelRunTests : GameTest
 		// 20 frames of 3 degrees turn the body 60; the camera's 300 degrees up stop at maximumY 60.
 		Assert.Equal(60f, level.player.transform.eulerAngles.y, 1);
 		Assert.Equal(300f, pitch.transform.localEulerAngles.x, 1);
+		// Pushed past the top, the camera turns down as soon as the mouse does.
+		Host.SetAxis("Mouse Y", -0.2f);
+		Host.Run(20f / 60f);
+		Host.SetAxis("Mouse Y", 0f);
+		Host.Run(20f / 60f);
+		Assert.Equal(0f, pitch.transform.localEulerAngles.x, 1);
+
+		// With virtual controls the right on-screen stick turns the view; a push inside the dead zone does not.
+		SmoothMouseLook touch = Scene.Obj<SmoothMouseLook>("TouchLook");
+		touch.axes = SmoothMouseLook.RotationAxes.MouseX;
+		touch.virtualControls = true;
+		Joystick stick = touch.virtualRightJoystick = Scene.Obj<Joystick>("TouchStick");
+		stick.position = new Vector2(0.2f, 0f);
+		Host.Run(20f / 60f);
+		Assert.Equal(0f, touch.transform.eulerAngles.y, 1);
+		stick.position = new Vector2(0.2f, 0.3f);
+		Host.Run(20f / 60f);
+		stick.position = Vector2.zero;
+		Host.Run(20f / 60f);
+		Assert.Equal(60f, touch.transform.eulerAngles.y, 1);
 		Host.SetAxis("Vertical", 1f);
 		Host.Run(0.5f);
 		Vector3 at = level.player.transform.position;
@@ -166,6 +186,7 @@ public class LevelRunTests : GameTest
 		Assert.True(Vector3.Distance(cam.position + Vector3.forward * 2f, crate.transform.position) < 0.05f);
 		Press("PC_Pickup");
 		Assert.False(level.drag.amHolding || up.isUp);
+		Assert.Equal(0, crate.layer);
 		// The default throwForce 100 acts for one 0.02 s physics step on the 1 kg crate.
 		Assert.True(body.useGravity);
 		Assert.Equal(2f, Vector3.Dot(body.velocity, hold.forward), 1);
@@ -232,6 +253,14 @@ public class LevelRunTests : GameTest
 		Assert.Equal("NEXT LEVEL", level.nextLevelLabel.text);
 		NextButton(level).SendMessage("OnClick");
 		Assert.Equal("Level2", Application.loadedLevelName);
+
+		// Short of fragments with no next-level label in the scene, the level still ends and saves.
+		level = Scene.LoadLevel(nextLevelRequirement: 9);
+		level.nextLevelLabel.gameObject.tag = "Untagged";
+		Host.Run(0.5f);
+		level.game.endTheGame();
+		Assert.True(level.game.gameEnded && level.endCam.enabled);
+		Assert.InRange(PlayerPrefs.GetFloat("Level1bestTime"), 0.4f, 0.6f);
 	}
 
 	[Fact]
@@ -277,12 +306,19 @@ public class LevelRunTests : GameTest
 		checkPointManager manager2 = Scene.Obj<checkPointManager>("CheckPoints2", "checkPointManager2");
 		manager2.isPlayer2CP = true;
 		manager2.useSpawnPoint = false;
-		manager.spawnPoint = CheckPoint(new Vector3(-5f, 1f, -5f), false);
+		manager.spawnPoint = Scene.Obj("SpawnPoint", at: new Vector3(-5f, 1f, -5f));
+		manager2.spawnPoint = Scene.Obj("SpawnPoint2", at: new Vector3(25f, 1f, -5f));
 		GameObject cp1 = CheckPoint(new Vector3(0f, 1f, 10f), false), cp2 = CheckPoint(new Vector3(0f, 1f, 20f), false);
 		GameObject coop = CheckPoint(new Vector3(20f, 1f, 10f), true);
 		GameObject crate1 = Crate(new Vector3(-8f, 0.25f, 0f)), crate2 = Crate(new Vector3(25f, 0.25f, 0f));
 		Host.Frame();
 		Assert.True(Vector3.Distance(new Vector3(-5f, 1f, -5f), p1.position) < 0.05f);
+		// Before any checkpoint, a respawn goes to the spawn point, which has no checkPoint.
+		p1.position = new Vector3(0f, 1f, 5f);
+		p1.gameObject.SendMessage("respawnOnLatestCheckpoint");
+		p1.gameObject.SendMessage("respawnP2OnLatestCheckpoint");
+		Near(new Vector3(-5f, 1f, -5f), p1.position);
+		Near(new Vector3(25f, 1f, -5f), p2.transform.position);
 
 		p1.position = cp1.transform.position;
 		Host.Frame();

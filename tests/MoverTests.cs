@@ -166,6 +166,12 @@ public class MoverTests : GameTest
 		train.timeToTravel = 2f;
 		train.startOnAwake = train.respawnAndRepeat = train.orientToPath = true;
 		Scene.Obj<transportAnimate>("Transport", at: V(40, 0, 0)).timeToTravel = 1f;
+		// Two of the default six slots set: the empty ones are passed over and the patrol loops back.
+		followWaypoints patrol = Scene.Obj<followWaypoints>("Patrol", at: V(-10, 0, 0));
+		patrol.waypointList[0] = Scene.Obj("P1", at: V(-10, 0, 0)).transform;
+		patrol.waypointList[1] = Scene.Obj("P2", at: V(-10, 0, 5)).transform;
+		patrol.minDistance = 0.2f;
+		patrol.rotateToFaceDirection = patrol.isActive = true;
 		Host.Run(0.5f);
 		Near(V(0, 0, 0), guard.transform.position);
 		Near(V(20, 0, 0), drone.transform.position);
@@ -174,6 +180,9 @@ public class MoverTests : GameTest
 		guard.SendMessage("lockActive");
 		power.SendMessage("Activate");
 		Host.Run(1f);
+		Assert.Equal(0, patrol.currentWaypoint);
+		Assert.InRange(patrol.transform.position.z, 1f, 4f);
+		NoErrors();
 		Assert.Equal(1, guard.currentWaypoint);
 		Near(V(0, 0, 5), guard.transform.position, 0.3f);
 		Near(V(20, 0, 5), drone.transform.position, 0.3f);
@@ -202,6 +211,9 @@ public class MoverTests : GameTest
 		gun.origin = Scene.Obj("GunOrigin", at: V(20, 0, 0)).transform;
 		gun.target = Scene.Obj("GunTarget", at: V(21, 0, 0)).transform;
 		basicSwingAnimation swing = Scene.Obj<basicSwingAnimation>("Swing");
+		swing.canAnimate = true;
+		swing.angleToRotateBackwardTo = -20f;
+		swing.stepSpeed = 100f;
 		rotate spin = Scene.Obj<rotate>("Spin");
 		spin.y = spin.autoStart = true;
 		spin.rotateSpeed = 1f;
@@ -240,7 +252,9 @@ public class MoverTests : GameTest
 		Assert.InRange(bob.transform.position.y, 0.45f, 0.55f);
 		Assert.InRange(poke.transform.position.x, 10.5f, 10.8f);
 		Assert.InRange(gun.transform.position.x, 20.5f, 20.8f);
-		Assert.InRange(swing.transform.eulerAngles.y, 25f, 26.5f);
+		// The swing went forward to 20 degrees, then back to its -20 target after stepTime.
+		Assert.Equal(340f, swing.transform.localEulerAngles.x, 1);
+		swing.canAnimate = false;
 		Assert.InRange(spin.transform.eulerAngles.y, 30f, 31.5f);
 		Assert.InRange(sway.transform.localEulerAngles.y, 14f, 15f);
 		Assert.InRange(turn.transform.eulerAngles.z, 43f, 47f);
@@ -253,6 +267,7 @@ public class MoverTests : GameTest
 		Assert.InRange(poke.transform.position.x, 10.1f, 10.35f);
 		Assert.InRange(gun.transform.position.x, 20.1f, 20.35f);
 		Assert.InRange(turn.transform.eulerAngles.z, 89f, 91f);
+		Assert.Equal(340f, swing.transform.localEulerAngles.x, 1);
 		Near(V(1, 2, 1), crouch.transform.localScale);
 		Near(V(30, 0, 3), prop.transform.position);
 		Host.Run(0.5f);
@@ -355,6 +370,13 @@ public class MoverTests : GameTest
 		Assert.InRange(turret.transform.eulerAngles.y, 89f, 91f);
 		Near(V(5, 10, 5), cam.transform.position);
 		Near(V(-5, 0, 5), ghost.transform.position);
+		// Released from an override, it faces the tagged player again.
+		turret.overrideLookAt(Scene.Obj("Decoy", at: V(-5, 0, 0)));
+		Host.Run(1.1f);
+		Assert.InRange(turret.transform.eulerAngles.y, 269f, 271f);
+		turret.releaseOverride();
+		Host.Run(1.1f);
+		Assert.InRange(turret.transform.eulerAngles.y, 89f, 91f);
 
 		player.transform.position = V(30, 0, 0);
 		cam.SendMessage("setNewTarget", Scene.Obj("NodeB", at: V(20, 0, 10)).transform);
@@ -582,6 +604,11 @@ public class MoverTests : GameTest
 		Host.Frame();
 		Assert.Equal("", line.text);
 		Assert.False(back.enabled);
+		// A text shown while a timed one waits stays after the timer.
+		texts.showTextForTime("Hurry", 1f);
+		texts.showText("Stay");
+		Host.Run(1.5f);
+		Assert.Equal("Stay", line.text);
 
 		sign.SendMessage("showRenderer");
 		sign.SendMessage("activate");

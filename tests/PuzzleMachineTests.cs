@@ -85,7 +85,6 @@ public class PuzzleMachineTests : GameTest
 	{
 		doorOpenOnInteract door = Scene.Obj<doorOpenOnInteract>("Door", "interact");
 		Transform hinge = (door.pivotToRotate = Scene.Obj("Hinge")).transform;
-		door.rotateAmount = 0.25f; // iTween.RotateBy takes whole turns: a quarter turn
 		actionDescribe says = door.gameObject.AddComponent<actionDescribe>();
 		drawOpen drawer = Scene.Obj<drawOpen>("DrawerHandle", "interact");
 		Transform cabinet = Scene.Obj("Cabinet", at: V(5, 0, 0)).transform;
@@ -154,6 +153,12 @@ public class PuzzleMachineTests : GameTest
 		Near(V(5, 2, 0), blueBridge.transform.position);
 		Assert.Same(blue, flipper.runners.GetChild(0).renderer.material);
 		Assert.Same(grey, flipper.redRunners.GetChild(0).renderer.material);
+
+		// Back to red: the red tracks take their colour again and the blue ones go grey.
+		lever.SendMessage("activate");
+		Host.Run(0.5f);
+		Assert.Same(red, flipper.redRunners.GetChild(0).renderer.material);
+		Assert.Same(grey, flipper.blueRunners.GetChild(0).renderer.material);
 		NoErrors();
 	}
 
@@ -383,6 +388,12 @@ public class PuzzleMachineTests : GameTest
 		Near(V(2, 0, 0), cube2.rigidbody.velocity);
 		Near(V(2, 0, 0), crate.rigidbody.velocity);
 		Near(Vector3.zero, stone.rigidbody.velocity);
+
+		// Another body leaving the deck does not stop the player riding.
+		stone.transform.position = V(0, 2, 30);
+		Host.Run(0.2f);
+		Near(V(2, 0, 0), player.rigidbody.velocity);
+		Assert.True(deck.GetComponent<platformPlayerStick>().playerInside);
 
 		player.transform.position = V(0, 1, 30);
 		Host.Run(0.2f);

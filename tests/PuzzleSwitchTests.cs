@@ -262,7 +262,8 @@ public class PuzzleSwitchTests : GameTest
 		lockSystem lockSys = Scene.Obj<lockSystem>("Lock");
 		lockSys.objectsToCheck = new[] { key1.gameObject, key2.gameObject };
 		lockSys.targetsToAnimate = new[] { gate.gameObject };
-		lockSys.debug_animateOffComponents = new animateToTarget[1];
+		// Left empty in the scene, as its comment asks.
+		lockSys.debug_animateOffComponents = new animateToTarget[0];
 		lockSys.objectsToActivate = new[] { panel };
 		lockSys.useActivate = true;
 		Host.Frame();
@@ -321,9 +322,9 @@ public class PuzzleSwitchTests : GameTest
 		numberLockPanel keypad = Scene.Obj<numberLockPanel>("Keypad");
 		active open = keypad.gameObject.AddComponent<active>();
 		keypad.displayText = Scene.Obj<TextMesh>("Display", parent: keypad.transform);
-		keypad.displayNo = new[] { "-", "-", "-", "" };
+		keypad.displayNo = new[] { "-", "-", "-", "-" };
 		keypad.initString = new string[4];
-		keypad.validCode = "359";
+		keypad.validCode = "3599";
 		active door = Act("Door");
 		keypad.target = door.transform;
 		keypad.messageToSendOnUnlock = "Activate";
@@ -335,20 +336,23 @@ public class PuzzleSwitchTests : GameTest
 			keys[n].lockPanel = keypad.transform;
 		}
 		Host.Frame();
-		Assert.Equal("---", keypad.displayText.text);
+		Assert.Equal("----", keypad.displayText.text);
 
+		// The default arrayCap of 3 takes four digits before the code is checked.
 		Use(keys[3], keys[9], keys[5]);
-		Assert.Equal("395", keypad.displayText.text);
-		Assert.Contains("Log: 395", Host.log);
+		Assert.True(keypad.acceptingNums && keypad.displayText.text == "395-");
 		Use(keys[3]);
+		Assert.Equal("3953", keypad.displayText.text);
+		Assert.Contains("Log: 3953", Host.log);
+		Use(keys[5]);
 		Host.Run(1f);
-		Assert.Equal("395", keypad.displayText.text);
+		Assert.Equal("3953", keypad.displayText.text);
 		Host.Run(0.6f);
-		Assert.Equal("---", keypad.displayText.text);
+		Assert.Equal("----", keypad.displayText.text);
 		Assert.False(keypad.isOpen || open.isActive || door.isActive);
 
-		Use(keys[3], keys[5], keys[9]);
-		Assert.Equal("359", keypad.displayText.text);
+		Use(keys[3], keys[5], keys[9], keys[9]);
+		Assert.Equal("3599", keypad.displayText.text);
 		Host.Run(0.6f);
 		Assert.False(keypad.isOpen);
 		Host.Run(0.3f);
@@ -516,5 +520,14 @@ public class PuzzleSwitchTests : GameTest
 		Near(slot.lockPos.transform.position, red.transform.position);
 		Move(red, new Vector3(20f, 0f, 5f));
 		Assert.True(red.rigidbody.useGravity);
+
+		// Stopped on its way to the lock, the cube stays where it is.
+		Move(red, new Vector3(20f, 0f, 0f));
+		Host.Run(0.2f);
+		slot.SendMessage("stopAnim");
+		Vector3 stopped = red.transform.position;
+		Host.Run(0.5f);
+		Assert.Equal(stopped, red.transform.position);
+		Assert.True(stopped.y < 0.9f);
 	}
 }
