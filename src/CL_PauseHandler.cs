@@ -15,13 +15,13 @@ public class CL_PauseHandler : MonoBehaviour, OuyaSDK.IPauseListener, OuyaSDK.IR
 	/// </summary>
 	void Awake() 
 	{
-		OuyaSDK.registerPauseListener((OuyaSDK.IPauseListener)this);
-		OuyaSDK.registerResumeListener((OuyaSDK.IResumeListener)this);
+		OuyaSDK.registerPauseListener(this);
+		OuyaSDK.registerResumeListener(this);
 	}
 	
 	void OnDestroy() {
-		OuyaSDK.unregisterPauseListener((OuyaSDK.IPauseListener)this);
-		OuyaSDK.unregisterResumeListener((OuyaSDK.IResumeListener)this);
+		OuyaSDK.unregisterPauseListener(this);
+		OuyaSDK.unregisterResumeListener(this);
 	}
 
 
