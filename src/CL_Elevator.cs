@@ -44,10 +44,9 @@ public class CL_Elevator : MonoBehaviour {
 		{
 			// Subtracting -forward*pushSpeed adds pushSpeed along forward to the current velocity;
 			// with forward (0,1,0) that is +100 upward every frame.
-			Vector3 v = -transform.forward * pushSpeed;	
-			Vector3 a = playerController.velocity;
-			Vector3 b = new Vector3(a.x - v.x, a.y - v.y, a.z - v.z);
-			playerMotor.SetVelocity(b);
+			Vector3 push = -transform.forward * pushSpeed;	
+			Vector3 velocity = playerController.velocity;
+			playerMotor.SetVelocity(new Vector3(velocity.x - push.x, velocity.y - push.y, velocity.z - push.z));
 		}
 	}
 }
