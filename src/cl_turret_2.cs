@@ -187,8 +187,8 @@ public class cl_turret_2 : MonoBehaviour {
 	private void shootAtPosition(Vector3 position){
 		if(isShooting)
 		{
-			GameObject _o = Instantiate(bulletToFire,transform.position,Quaternion.identity) as GameObject;
-			_o.GetComponent<cl_rayBullet>().takePlayerPosition(position);
+			GameObject bullet = Instantiate(bulletToFire,transform.position,Quaternion.identity) as GameObject;
+			bullet.GetComponent<cl_rayBullet>().takePlayerPosition(position);
 			AudioController.Play("CubeDestroy1",transform);
 	
 		}
