@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class controllerDetecter : MonoBehaviour {
 
-	private string[] myStringArray;
+	private string[] joystickNames;
 
 	public bool controllerPresent;
 
@@ -21,13 +21,13 @@ public class controllerDetecter : MonoBehaviour {
 
 	void nowDoYourStuff(){
 		m_levelNodeManager.setPCAndController();
-		myStringArray = Input.GetJoystickNames();
+		joystickNames = Input.GetJoystickNames();
 
 		// Counts reported entries; disconnected pads may still be listed.
-		if (myStringArray.Length > 0){
+		if (joystickNames.Length > 0){
 			controllerPresent = true;
 			turnOnControllerMode();
-			if (myStringArray.Length > 1){
+			if (joystickNames.Length > 1){
 				turnOnPadandPad();
 			}
 		} else {
