@@ -148,28 +148,28 @@ public class CL_LaserRay : MonoBehaviour {
 			}
 		}
 	}
-	void dealWithObject(GameObject obj)
+	void dealWithObject(GameObject hitObject)
 	{
 		if(isGreen)
 		{
 			// "die" goes to the hit collider's parent and its children, so a "trig" collider needs
 			// a parent. Red and blue act only if the collider carries CL_ColourTrigger.
-			obj.transform.parent.BroadcastMessage("die",SendMessageOptions.DontRequireReceiver);
+			hitObject.transform.parent.BroadcastMessage("die",SendMessageOptions.DontRequireReceiver);
 		}
 		
-		else if(isRed == true && obj.GetComponent<CL_ColourTrigger>())
+		else if(isRed == true && hitObject.GetComponent<CL_ColourTrigger>())
 		{
-			if(obj.GetComponent<CL_ColourTrigger>().isRed == false)
+			if(hitObject.GetComponent<CL_ColourTrigger>().isRed == false)
 			{
-				obj.transform.parent.BroadcastMessage("die",SendMessageOptions.DontRequireReceiver);
+				hitObject.transform.parent.BroadcastMessage("die",SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		
-		else if(isBlue == true && obj.GetComponent<CL_ColourTrigger>())
+		else if(isBlue == true && hitObject.GetComponent<CL_ColourTrigger>())
 		{
-			if(obj.GetComponent<CL_ColourTrigger>().isRed == true)
+			if(hitObject.GetComponent<CL_ColourTrigger>().isRed == true)
 			{
-				obj.transform.parent.BroadcastMessage("die",SendMessageOptions.DontRequireReceiver);
+				hitObject.transform.parent.BroadcastMessage("die",SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
