@@ -84,8 +84,8 @@ public class colourBarrier : MonoBehaviour {
 	}
 	
 	void autoDisableCollisions(){
-		foreach(GameObject obj in pickups)
-			checkAllow(obj);
+		foreach(GameObject pickup in pickups)
+			checkAllow(pickup);
 	}
 	
 	void OnCollisionEnter(Collision col) {
