@@ -38,10 +38,10 @@ public class GrenPrevAlt : MonoBehaviour
 		ratio = new float[groundRes];
 		inst = new Transform[groundRes,partNo*3];
 		
-		// Maps camera pitch in degrees to radians with upward positive; 0.017453292 is pi/180.
+		// Maps camera pitch in degrees to radians with upward positive.
 		float pitch = cam.eulerAngles.x;
-		if (pitch >= 360) angle = 0.017453292f * Mathf.Abs(pitch - 360);
-		else angle = -0.017453292f * pitch;
+		if (pitch >= 360) angle = Mathf.Deg2Rad * Mathf.Abs(pitch - 360);
+		else angle = -Mathf.Deg2Rad * pitch;
 		
 		// Horizontal range from a launch at initSpeed, height above the landing plane; it is the
 		// positive root of h + x tan a - g x^2 / (2 (v cos a)^2) = 0.
@@ -84,8 +84,8 @@ public class GrenPrevAlt : MonoBehaviour
 	{
 		float pitch = cam.eulerAngles.x;
 		// Pitch of 295 degrees or more counts as looking up here.
-		if (pitch >= 295) angle = 0.017453292f * Mathf.Abs(pitch - 360);
-		else angle = -0.017453292f * pitch;
+		if (pitch >= 295) angle = Mathf.Deg2Rad * Mathf.Abs(pitch - 360);
+		else angle = -Mathf.Deg2Rad * pitch;
 		
 		distance = (Mathf.Tan(angle) + Mathf.Sqrt(Mathf.Pow(Mathf.Tan(angle), 2) + height*2*(g/Mathf.Pow(Mathf.Cos(angle)*initSpeed, 2)))) / (g/Mathf.Pow(Mathf.Cos(angle)*initSpeed, 2));
 			
