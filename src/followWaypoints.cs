@@ -65,7 +65,7 @@ public class followWaypoints : MonoBehaviour {
 	/// </summary>
 	void checkNumOfWayPoints(){
 		noOfWaypoints = 0;
-		foreach (Transform obj in waypointList){
+		foreach (Transform waypoint in waypointList){
 			noOfWaypoints++;
 		}
 	}
@@ -106,8 +106,8 @@ public class followWaypoints : MonoBehaviour {
 	private bool BelowMinDistance()
 	{
 		if(waypointList[currentWaypoint]){
-		float i = Vector3.Distance(transform.position, waypointList[currentWaypoint].position);
-		if (i <= minDistance)
+		float distance = Vector3.Distance(transform.position, waypointList[currentWaypoint].position);
+		if (distance <= minDistance)
 		{
 			return true;
 		}
