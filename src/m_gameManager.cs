@@ -327,17 +327,17 @@ public class m_gameManager : MonoBehaviour, OuyaSDK.IMenuButtonUpListener{
 		}
 	}
 	
-	public void setSavedData(int num){
+	public void setSavedData(int total){
 		if(nextLevelObjComp != null){
 			if(nextLevelObjComp.isCoopLevel == true){
-				PlayerPrefs.SetInt("currentTotalCoopGlitches", num);
+				PlayerPrefs.SetInt("currentTotalCoopGlitches", total);
 			}
 			else{
-				PlayerPrefs.SetInt("currentTotalGlitches", num);
+				PlayerPrefs.SetInt("currentTotalGlitches", total);
 			}
 		}
 		else{//just save as glitches. non-coop
-			PlayerPrefs.SetInt("currentTotalGlitches", num);
+			PlayerPrefs.SetInt("currentTotalGlitches", total);
 		}
 	}
 	
