@@ -42,31 +42,31 @@ OuyaSDK.IResumeListener
 		//since I didn't make my own lib when making this menu.
 		public float GetAxis(string ouyaMapping, OuyaSDK.OuyaPlayer player)
 		{
-				string keyCode = string.Empty;
+				string axisMapping = string.Empty;
 				switch (ouyaMapping)
 				{
 						case "LX":
-								keyCode = string.Format("Joy{0} Axis 1", (int)player);
+								axisMapping = string.Format("Joy{0} Axis 1", (int)player);
 								break;
 						case "LY":
-								keyCode = string.Format("Joy{0} Axis 2", (int)player);
+								axisMapping = string.Format("Joy{0} Axis 2", (int)player);
 								break;
 						case "RX":
-								keyCode = string.Format("Joy{0} Axis 3", (int)player);
+								axisMapping = string.Format("Joy{0} Axis 3", (int)player);
 								break;
 						case "RY":
-								keyCode = string.Format("Joy{0} Axis 4", (int)player);
+								axisMapping = string.Format("Joy{0} Axis 4", (int)player);
 								break;
 						case "LT":
-								keyCode = string.Format("Joy{0} Axis 9", (int)player);
+								axisMapping = string.Format("Joy{0} Axis 9", (int)player);
 								break;
 						case "RT":
-								keyCode = string.Format("Joy{0} Axis 10", (int)player);
+								axisMapping = string.Format("Joy{0} Axis 10", (int)player);
 								break;
 						default:
 								return 0f;
 				}
-				return Input.GetAxis(keyCode);
+				return Input.GetAxis(axisMapping);
 		}
 		
 		/// <summary>
