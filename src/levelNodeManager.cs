@@ -474,8 +474,8 @@ public class levelNodeManager : MonoBehaviour {
 		}		
 		/// <summary>
 		/// Converts the raw ouya player and button code into a Unity button code string.
-		/// player 1 - string.Format("JoystickButton{0}", (int)(buttonNum))
-		/// players 2-4 - string.Format("Joystick{0}Button{1}", (int)(player - 1), (int)(buttonNum))
+		/// player 1 - string.Format("JoystickButton{0}", buttonNum)
+		/// players 2-4 - string.Format("Joystick{0}Button{1}", (int)(player - 1), buttonNum)
 		/// </summary>
 		/// <returns>The key code.</returns>
 		/// <param name="player">
@@ -493,7 +493,7 @@ public class levelNodeManager : MonoBehaviour {
 			{
 			case OuyaSDK.OuyaPlayer.player1:
 				{
-					return string.Format("JoystickButton{0}", (int)(buttonNum));
+					return string.Format("JoystickButton{0}", buttonNum);
 				}
 			case OuyaSDK.OuyaPlayer.player2:
 			case OuyaSDK.OuyaPlayer.player3:
@@ -503,7 +503,7 @@ public class levelNodeManager : MonoBehaviour {
 			case OuyaSDK.OuyaPlayer.player7:
 			case OuyaSDK.OuyaPlayer.player8:
 				{
-					return string.Format("Joystick{0}Button{1}", (int)(player - 1), (int)(buttonNum));
+					return string.Format("Joystick{0}Button{1}", (int)(player - 1), buttonNum);
 				}
 			}
 			return string.Empty;
