@@ -775,7 +775,7 @@ public void dropPressed(){
 				
 			// Only objects that have already reached holdPos can be dropped; this stops a drop
 			// before the drag has first pulled the object in.
-			if( amHolding&&gotClose&&Vector3.Distance(objectHolding.transform.position, base.transform.position) > distanceBeforeDrop)
+			if( amHolding&&gotClose&&Vector3.Distance(objectHolding.transform.position, transform.position) > distanceBeforeDrop)
 		{
 		
 		dropCurrentObject();
