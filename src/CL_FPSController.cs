@@ -633,9 +633,9 @@ public class CL_FPSController : MonoBehaviour
 		if( string.IsNullOrEmpty( keyCode ) ) {
 			return false;
 		}
-		// Enum.Parse throws if the built name is not an OuyaKeyCode member. An empty name is
+		// Enum.Parse throws if the built name is not a KeyCode member. An empty name is
 		// filtered out above.
-		return Input.GetKeyDown( (OuyaKeyCode)Enum.Parse( typeof(OuyaKeyCode), keyCode ) );
+		return Input.GetKeyDown( (KeyCode)Enum.Parse( typeof(KeyCode), keyCode ) );
 	}
 	/**
 	 * Returns true during the frame the user pressed the given key.
@@ -683,7 +683,7 @@ public class CL_FPSController : MonoBehaviour
 		if( string.IsNullOrEmpty( keyCode ) ) {
 			return false;
 		}
-		return Input.GetKeyUp( (OuyaKeyCode)Enum.Parse( typeof(OuyaKeyCode), keyCode ) );
+		return Input.GetKeyUp( (KeyCode)Enum.Parse( typeof(KeyCode), keyCode ) );
 	}
 
 	/**

@@ -96,8 +96,8 @@ public class CL_Introscene : MonoBehaviour
 			return false;
 		}
 		
-		// The built name must match an OuyaKeyCode member, or Enum.Parse throws ArgumentException.
-		OuyaKeyCode ouyaKeyCode = (OuyaKeyCode)Enum.Parse(typeof(OuyaKeyCode), keyCode);
+		// The built name must match a KeyCode member, or Enum.Parse throws ArgumentException.
+		KeyCode ouyaKeyCode = (KeyCode)Enum.Parse(typeof(KeyCode), keyCode);
 		
 		return Input.GetKeyDown(ouyaKeyCode);
 	}
@@ -151,7 +151,7 @@ public class CL_Introscene : MonoBehaviour
 			return false;
 		}
 		
-		OuyaKeyCode ouyaKeyCode = (OuyaKeyCode)Enum.Parse(typeof(OuyaKeyCode), keyCode);
+		KeyCode ouyaKeyCode = (KeyCode)Enum.Parse(typeof(KeyCode), keyCode);
 		
 		return Input.GetKeyUp(ouyaKeyCode);
 	}

@@ -84,8 +84,8 @@ public class CL_MenuHandler : MonoBehaviour {
 			return false;
 		}
 		
-		// Throws if the built name is not an OuyaKeyCode member.
-		OuyaKeyCode ouyaKeyCode = (OuyaKeyCode)System.Enum.Parse(typeof(OuyaKeyCode), keyCode);
+		// Throws if the built name is not a KeyCode member.
+		KeyCode ouyaKeyCode = (KeyCode)System.Enum.Parse(typeof(KeyCode), keyCode);
 		
 		return Input.GetKeyDown(ouyaKeyCode);
 	}
@@ -122,7 +122,7 @@ public class CL_MenuHandler : MonoBehaviour {
 			return GetButtonCode(player, 12);
 		case OuyaSDK.KeyEnum.BUTTON_R2:
 			return GetButtonCode(player, 13);
-		// START uses button index 82, so "JoystickButton82" must exist in OuyaKeyCode. Only this
+		// START uses button index 82, so "JoystickButton82" must exist in KeyCode. Only this
 		// method handles START.
 		case OuyaSDK.KeyEnum.BUTTON_START:
 			return GetButtonCode(player, 82);
@@ -140,7 +140,7 @@ public class CL_MenuHandler : MonoBehaviour {
 			return false;
 		}
 		
-		OuyaKeyCode ouyaKeyCode = (OuyaKeyCode)System.Enum.Parse(typeof(OuyaKeyCode), keyCode);
+		KeyCode ouyaKeyCode = (KeyCode)System.Enum.Parse(typeof(KeyCode), keyCode);
 		
 		return Input.GetKeyUp(ouyaKeyCode);
 	}

@@ -100,9 +100,9 @@ OuyaSDK.IResumeListener
 				{ 
 						return false; 
 				}
-				// The name must match an OuyaKeyCode member, or Enum.Parse throws. GetKeyDown is
+				// The name must match a KeyCode member, or Enum.Parse throws. GetKeyDown is
 				// true only on the frame the button goes down.
-				OuyaKeyCode key = (OuyaKeyCode)System.Enum.Parse(typeof(OuyaKeyCode), keyCode); 
+				KeyCode key = (KeyCode)System.Enum.Parse(typeof(KeyCode), keyCode); 
 				return Input.GetKeyDown(key); 
 				
 		}

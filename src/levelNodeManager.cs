@@ -516,9 +516,9 @@ public class levelNodeManager : MonoBehaviour {
 			{
 				return false;
 			}
-			// Enum.Parse throws if the built name is not an OuyaKeyCode member. Button 82 is used
+			// Enum.Parse throws if the built name is not a KeyCode member. Button 82 is used
 			// for MENU.
-			OuyaKeyCode ouyaKeyCode = (OuyaKeyCode)System.Enum.Parse(typeof(OuyaKeyCode), keyCode);
+			KeyCode ouyaKeyCode = (KeyCode)System.Enum.Parse(typeof(KeyCode), keyCode);
 			return Input.GetKeyDown(ouyaKeyCode);
 		}
 
@@ -567,7 +567,7 @@ public class levelNodeManager : MonoBehaviour {
 			{
 				return false;
 			}
-			OuyaKeyCode ouyaKeyCode = (OuyaKeyCode)System.Enum.Parse(typeof(OuyaKeyCode), keyCode);
+			KeyCode ouyaKeyCode = (KeyCode)System.Enum.Parse(typeof(KeyCode), keyCode);
 			return Input.GetKeyUp(ouyaKeyCode);
 		}
 		
