@@ -13,8 +13,7 @@ public class trajectorySim : MonoBehaviour {
 		mainCamera = Camera.main.gameObject;
 		dragObj = mainCamera.GetComponent<dragObjectCL>();
 		
-		Vector3 tempd = mainCamera.transform.forward;
-		setVelocity = tempd * 800;
+		setVelocity = mainCamera.transform.forward * 800;
 		
 	}
 	
