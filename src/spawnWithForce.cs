@@ -8,9 +8,9 @@ public class spawnWithForce : MonoBehaviour {
     public void spawn() {
         // The spawned copy takes the prefab's own rotation, not this object's; only the position
         // comes from the spawner.
-        GameObject bla = Instantiate(objectToSpawn, transform.position, objectToSpawn.transform.rotation) as GameObject;
+        GameObject spawned = Instantiate(objectToSpawn, transform.position, objectToSpawn.transform.rotation) as GameObject;
         // The prefab must carry a Rigidbody, or this line throws.
-        bla.rigidbody.AddForce(transform.forward * forceToAdd);
+        spawned.rigidbody.AddForce(transform.forward * forceToAdd);
     }
 
     void Update() {
