@@ -55,8 +55,7 @@ using System.Collections.Generic;
 	
 	
 	if(virtualControls){
-	Vector2 newMouseSensitvity = new Vector2(virtualXSensitvity,virtualYSensitvity);
-	mouseSensitivity = newMouseSensitvity;
+	mouseSensitivity = new Vector2(virtualXSensitvity,virtualYSensitvity);
 	}
 	
 	}	
