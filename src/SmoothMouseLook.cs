@@ -75,15 +75,15 @@ using System.Collections.Generic;
 	
 	Vector2 convertRawJoystickCoordinates( float x, float y, float deadzoneRadius ){
 		
-		Vector2 newRotation = new Vector2(x,y);
+		Vector2 joystickVector = new Vector2(x,y);
 		
-		bool deadZone = testIfRawCoordinatesAreInDeadzone(x,y,deadzoneRadius);
-		if(deadZone){
-		newRotation.x = 0.0f;
-		newRotation.y = 0.0f;
+		bool inDeadzone = testIfRawCoordinatesAreInDeadzone(x,y,deadzoneRadius);
+		if(inDeadzone){
+		joystickVector.x = 0.0f;
+		joystickVector.y = 0.0f;
 		}
 
-		return newRotation;
+		return joystickVector;
 	}
 	
 	bool testIfRawCoordinatesAreInDeadzone( float x, float y, float radius )
