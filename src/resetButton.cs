@@ -18,8 +18,7 @@ public class resetButton : MonoBehaviour {
 		  GetComponent<animateToTargetTween>().animateToTheTarget  ();
 		  // Uses the tween's moveSpeed as a duration, so the reverse starts once the forward move
 		  // ends.
-		  float time = GetComponent<animateToTargetTween>().moveSpeed;
-		  Invoke("nowReverse", time);
+		  Invoke("nowReverse", GetComponent<animateToTargetTween>().moveSpeed);
 	}
 	public void nowReverse () {
 		

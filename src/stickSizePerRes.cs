@@ -19,8 +19,7 @@ public class stickSizePerRes : MonoBehaviour {
 		myTexture = GetComponent<GUITexture>();
 		// Centres the inset on the anchor by offsetting half the size each way; 1000 gives (-500,
 		// -500, 1000, 1000).
-		Rect inset = new Rect(-(largeSize / 2), -(largeSize / 2), largeSize, largeSize);
-		myTexture.pixelInset = inset;
+		myTexture.pixelInset = new Rect(-(largeSize / 2), -(largeSize / 2), largeSize, largeSize);
 	}
 	
 	// Update is called once per frame
