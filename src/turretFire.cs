@@ -79,9 +79,7 @@ public class turretFire : MonoBehaviour {
         targetRotation = Quaternion.LookRotation(travelToPosition - obj.transform.position);
 
         // Lerp fraction is speed times frame time: 15 at 60 fps moves 0.25 of the way each frame.
-        float lookRotation = Time.deltaTime * lookRotationSpeed;
-
-        obj.transform.rotation = Quaternion.Lerp(obj.transform.rotation, targetRotation, lookRotation);
+        obj.transform.rotation = Quaternion.Lerp(obj.transform.rotation, targetRotation, Time.deltaTime * lookRotationSpeed);
 
     }
 
