@@ -65,21 +65,21 @@ public class turretFire : MonoBehaviour {
 
 
     private Vector3 vr;
-    void turnToTarget(GameObject obj, Vector3 target) {
+    void turnToTarget(GameObject objToTurn, Vector3 target) {
 
         Vector3 travelToPosition = target;
 
         if (ignoreVerticalPos)
         {
             // Uses the turret's own height so the turn stays horizontal.
-            travelToPosition = new Vector3(travelToPosition.x, obj.transform.position.y, travelToPosition.z);
+            travelToPosition = new Vector3(travelToPosition.x, objToTurn.transform.position.y, travelToPosition.z);
         }
 
         
-        targetRotation = Quaternion.LookRotation(travelToPosition - obj.transform.position);
+        targetRotation = Quaternion.LookRotation(travelToPosition - objToTurn.transform.position);
 
         // Lerp fraction is speed times frame time: 15 at 60 fps moves 0.25 of the way each frame.
-        obj.transform.rotation = Quaternion.Lerp(obj.transform.rotation, targetRotation, Time.deltaTime * lookRotationSpeed);
+        objToTurn.transform.rotation = Quaternion.Lerp(objToTurn.transform.rotation, targetRotation, Time.deltaTime * lookRotationSpeed);
 
     }
 
@@ -166,7 +166,7 @@ public class turretFire : MonoBehaviour {
         allowMove = true;
     }
 
-    public void shoot(GameObject obj)
+    public void shoot(GameObject targetObj)
     {
         if (objectSeen && foundTarget)
         {
@@ -176,13 +176,13 @@ public class turretFire : MonoBehaviour {
 
             // Kills through the parent when there is one, so the whole object gets the die
             // message.
-            if (obj.transform.parent)
+            if (targetObj.transform.parent)
             {
-                obj.transform.parent.BroadcastMessage("die");
+                targetObj.transform.parent.BroadcastMessage("die");
             }
             else
             {
-                obj.transform.BroadcastMessage("die");
+                targetObj.transform.BroadcastMessage("die");
             }
         }
     }
